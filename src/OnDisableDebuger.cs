@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class OnDisableDebuger : MonoBehaviour {
+
+	void OnDisable(){
+		// Logs every time this object is disabled.
+		Debug.Log("break!");
+	}
+}

@@ -1,0 +1,54 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PuckSelectUI : DCAnimateClose {
+
+	public PuckItemSlot[] puckSlot;
+	public Transform puckSelectEffect;
+
+	void OnEnable() {
+		if(!StartFlag.isStart) return;
+
+		UpdatePaddleSlot();
+		// The highlight is placed at the end of the frame, after the slots enabled above.
+		StartCoroutine(WaitAndAct());
+	}
+
+	void OnDisable() {
+		// Saves on every close, which persists any change of puck.
+		DataClass.Instance.SaveUserData();
+	}
+
+	IEnumerator WaitAndAct() {
+		yield return new WaitForEndOfFrame();
+		UpdateSelectEffect();
+	}
+
+	void UpdatePaddleSlot() {
+		List<ItemOriginalData> pl = ItemOriginalData.puckList;
+		for( int i=0; i<puckSlot.Length ; i++ ) {
+			if(i<pl.Count) {
+				puckSlot[i].Init(pl[i].id);
+			} else {
+				puckSlot[i].Init(string.Empty);
+			}
+		}
+	}
+
+	void UpdateSelectEffect() {
+		string puckID = null;
+		EquipData ed = DataClass.Instance.userData.equipData;
+		puckID = ed.PuckID;
+		int index = ItemOriginalData.GetItemIndex(puckID, ItemType.Puck);
+		// GetItemIndex's result indexes puckSlot directly and must be within its length.
+		puckSelectEffect.transform.localPosition = puckSlot[index].transform.localPosition + Vector3.forward * 2f;
+	}
+
+	void SelectItemSlot(PuckItemSlot slot) {
+		EquipData ed = DataClass.Instance.userData.equipData;
+		// Unlike paddles, pucks are equipped with no unlock check.
+		ed.PuckID = slot.id;
+		UpdateSelectEffect();
+	}
+}
