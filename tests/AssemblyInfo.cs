@@ -1,0 +1,2 @@
+// The stand-in engine is one process-wide world, as Unity's is: tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
