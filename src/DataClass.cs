@@ -3,7 +3,6 @@ using System;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 using UnityEngine;
-using Prime31;
 
 [Serializable]
 public class DataClass : MonoBehaviour

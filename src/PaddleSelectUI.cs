@@ -61,7 +61,7 @@ public class PaddleSelectUI : DCAnimateClose {
 		// equipment.
 		if( !ItemOriginalData.dict[slot.id].unlockCondition.IsUnlockAvailable() ) {
 			Dialogue temp = PrefabProvider.Instance.InstancePrefab("dlg", null, "UIAnchor").GetComponent<Dialogue>();
-			temp.Init( Localization.Get("lockedItem"), null, ItemOriginalData.dict[slot.id].unlockCondition.GetUnlockCondString() , null, Localization.Get("ok") );
+			temp.Init( Localization.Get("lockedItem"), null, ItemOriginalData.dict[slot.id].unlockCondition.GetUnlockCondString() , null, Localization.Get("ok"), null );
 			return;
 		}
 		if(playerNum == 0) {

@@ -23,7 +23,7 @@ public class RoundNumUI : MonoBehaviour
 		{
 				GameData gameData = DataClass.Instance.gameData;
 				
-				if (gameData.currentGameMode == GameMode.Career) {
+				if (gameData.currentGameMode == DCGameMode.Single) {
 						// Season and round are zero-based and shown one-based, e.g. season 0,
 						// round 2 reads "1-3".
 						roundNumText.text = string.Format ("{0}-{1}", gameData.currentSeasonNum + 1, gameData.currentRoundNum + 1);

@@ -3,7 +3,7 @@ using UnityEngine;
 public class SingleBestScore : MonoBehaviour
 {
 	public UnityEngine.UI.Text totalScoreText;
-	public DCTabSelect bestTab;
+	public DCTab bestTab;
 
 	void OnEnable()
 	{

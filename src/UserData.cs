@@ -1,4 +1,3 @@
-using SmartLocalization;
 using UnityEngine;
 using System;
 using System.Collections.Generic;

@@ -1,0 +1,6 @@
+public enum DCCostType
+{
+    notAvailable,
+    free,
+    gold
+}

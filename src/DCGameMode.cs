@@ -1,0 +1,6 @@
+public enum DCGameMode
+{
+    Single,
+    Vs,
+    Champion
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// The kind of object a sound belongs to (DCAudioData.oType).
+/// </summary>
+public enum DCObjectType
+{
+    None,
+    Paddle,
+    Puck,
+    Wall,
+    Goal,
+    FieldItem
+}

@@ -1,0 +1,5 @@
+public enum DCPlayerType
+{
+    player1,
+    player2
+}

@@ -1,0 +1,6 @@
+public enum ItemType
+{
+    Paddle,
+    Puck,
+    Field
+}
