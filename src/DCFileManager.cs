@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-using CodeStage.AntiCheat.ObscuredTypes;
 using Newtonsoft.Json;
 using UnityEngine;
 
@@ -24,7 +23,6 @@ public static class DCFileManager
     {
         // Lists and objects made by constructors are replaced by the saved ones, not appended to.
         ObjectCreationHandling = ObjectCreationHandling.Replace,
-        Converters = { new FlagConverter() },
     };
 
     /// <summary>
@@ -90,10 +88,7 @@ public static class DCFileManager
             return;
         }
 
-        string path = GetFilePath(name);
-        string tempPath = path + ".tmp";
-        File.WriteAllText(tempPath, JsonConvert.SerializeObject(data.FileBody, jsonSettings));
-        File.Move(tempPath, path, true);
+        File.WriteAllText(GetFilePath(name), JsonConvert.SerializeObject(data.FileBody, jsonSettings));
     }
 
     static string GetFilePath(string name)
@@ -115,74 +110,6 @@ public static class DCFileManager
             type = typeof(object);
         }
 
-        try
-        {
-            return JsonConvert.DeserializeObject(File.ReadAllText(path), type, jsonSettings);
-        }
-        catch (Exception e)
-        {
-            // An unreadable file is kept aside and the body treated as missing.
-            Debug.LogError("DCFileManager: cannot read " + path + ": " + e.Message);
-            File.Copy(path, path + ".corrupt", true);
-            return null;
-        }
-    }
-
-    /// <summary>
-    /// UserData.flag's keys are encrypted and may hold any UTF-16 unit, even a lone surrogate that
-    /// a JSON reader would replace; they are written as Base64 of their UTF-16 units.
-    /// </summary>
-    private class FlagConverter : JsonConverter<Dictionary<string, ObscuredInt>>
-    {
-        public override void WriteJson(JsonWriter writer, Dictionary<string, ObscuredInt> value, JsonSerializer serializer)
-        {
-            writer.WriteStartObject();
-            foreach (KeyValuePair<string, ObscuredInt> pair in value)
-            {
-                writer.WritePropertyName(EncodeKey(pair.Key));
-                serializer.Serialize(writer, pair.Value);
-            }
-            writer.WriteEndObject();
-        }
-
-        public override Dictionary<string, ObscuredInt> ReadJson(JsonReader reader, Type objectType, Dictionary<string, ObscuredInt> existingValue, bool hasExistingValue, JsonSerializer serializer)
-        {
-            if (reader.TokenType == JsonToken.Null)
-            {
-                return null;
-            }
-
-            Dictionary<string, ObscuredInt> flag = new Dictionary<string, ObscuredInt>();
-            while (reader.Read() && reader.TokenType == JsonToken.PropertyName)
-            {
-                string key = DecodeKey((string)reader.Value);
-                reader.Read();
-                flag[key] = serializer.Deserialize<ObscuredInt>(reader);
-            }
-            return flag;
-        }
-
-        // Byte by byte: Encoding.Unicode would replace a lone surrogate.
-        static string EncodeKey(string key)
-        {
-            byte[] bytes = new byte[key.Length * 2];
-            for (int idx = 0; idx < key.Length; idx++)
-            {
-                bytes[idx * 2] = (byte)key[idx];
-                bytes[idx * 2 + 1] = (byte)(key[idx] >> 8);
-            }
-            return Convert.ToBase64String(bytes);
-        }
-
-        static string DecodeKey(string text)
-        {
-            byte[] bytes = Convert.FromBase64String(text);
-            char[] key = new char[bytes.Length / 2];
-            for (int idx = 0; idx < key.Length; idx++)
-            {
-                key[idx] = (char)(bytes[idx * 2] | bytes[idx * 2 + 1] << 8);
-            }
-            return new string(key);
-        }
+        return JsonConvert.DeserializeObject(File.ReadAllText(path), type, jsonSettings);
     }
 }

@@ -21,7 +21,7 @@ namespace UnityEngine
 
 		public float orthographicSize { get { return m_size; } set { m_size = value; } }
 		public float aspect { get { return Screen.height == 0 ? 1f : Screen.width / (float)Screen.height; } }
-		public float nearClipPlane { get { return 0.3f; } }
+		internal float nearClipPlane { get { return 0.3f; } }
 
 		public Vector3 ScreenToViewportPoint(Vector3 position)
 		{

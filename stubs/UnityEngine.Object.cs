@@ -203,12 +203,28 @@ namespace UnityEngine
 
 		internal static void CopyFields(Component src, Component dst, Dictionary<object, object> map)
 		{
-			foreach (FieldInfo f in Fields(src.GetType())) f.SetValue(dst, Copy(f.GetValue(src), map, 0));
+			CopyInto(src, dst, map, 0);
 			if (src is Behaviour) ((Behaviour)dst).enabledFlag = ((Behaviour)src).enabledFlag;
 		}
 
+		/// <summary>Types Unity's serializer stores: values, strings, Objects, [Serializable] classes, arrays and
+		/// lists of them. Script fields of other types keep the clone's own initial value.</summary>
+		static bool Stored(Type t)
+		{
+			if (t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+			Type e = t.IsArray ? (t.GetArrayRank() == 1 ? t.GetElementType() : null) : ListElement(t);
+			if (e != null) return !e.IsArray && ListElement(e) == null && Stored(e);
+			return IsSerializableClass(t);
+		}
+
+		static void CopyInto(object src, object dst, Dictionary<object, object> map, int depth)
+		{
+			foreach (FieldInfo f in Fields(src.GetType()))
+				if (IsEngine(f.DeclaringType) || Stored(f.FieldType)) f.SetValue(dst, Copy(f.GetValue(src), map, depth));
+		}
+
 		/// <summary>Objects inside the cloned tree map to their clones, other Objects stay; arrays, lists and
-		/// [Serializable] classes/structs are copied; any other reference is kept.</summary>
+		/// [Serializable] classes/structs are copied; any other reference (engine internals) is kept.</summary>
 		static object Copy(object v, Dictionary<object, object> map, int depth)
 		{
 			if (v == null) return null;
@@ -222,9 +238,8 @@ namespace UnityEngine
 			if (t.IsValueType)
 			{
 				if (IsEngine(t) || !IsScript(t) || !t.IsDefined(typeof(SerializableAttribute), false)) return v;
-				object box = v;
-				foreach (FieldInfo f in Fields(t)) f.SetValue(box, Copy(f.GetValue(v), map, depth + 1));
-				return box;
+				CopyInto(v, v, map, depth + 1);
+				return v;
 			}
 			Array a = v as Array;
 			if (a != null)
@@ -243,9 +258,8 @@ namespace UnityEngine
 			if (IsSerializableClass(t))
 			{
 				object n = Create(t);
-				if (n == null) return v;
-				foreach (FieldInfo f in Fields(t)) f.SetValue(n, Copy(f.GetValue(v), map, depth + 1));
-				return n;
+				if (n != null) CopyInto(v, n, map, depth + 1);
+				return n ?? v;
 			}
 			return v;
 		}
