@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Each test runs on a fresh stand-in engine with a fresh game: the singletons and caches the
+/// game keeps in statics are cleared, user data and settings go to a new folder, and the start
+/// scene (StartFlag) runs as the first scene of the game does. Scenes are the example's layout.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	protected readonly string dataDir = Path.Combine(Path.GetTempPath(), "airhockey-test-" + Guid.NewGuid().ToString("N"));
+
+	protected GameTest() : this(true) { }
+
+	protected GameTest(bool start)
+	{
+		UnityHost.Reset();
+		foreach (Type type in typeof(DataClass).Assembly.GetTypes())
+		{
+			FieldInfo instance = type.GetField("Instance", BindingFlags.Public | BindingFlags.Static);
+			if (instance != null && !instance.IsInitOnly && typeof(UnityEngine.Object).IsAssignableFrom(instance.FieldType))
+			{
+				instance.SetValue(null, null);
+			}
+		}
+		StartFlag.isStart = false;
+		UnityAdsHelper.OnADFinished = default(DCAction);
+		UnityAdsHelper.OnADFailed = default(DCAction);
+		((System.Collections.IDictionary)typeof(DCFileManager).GetField("fileCache", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+		UnityHost.SetPersistentDataPath(dataDir);
+		GameScene.Register();
+		if (start)
+		{
+			Start();
+		}
+	}
+
+	/// <summary>
+	/// Scene 0: the start object creates the persistent objects and loads the data.
+	/// </summary>
+	protected static void Start()
+	{
+		Application.LoadLevel(0);
+		UnityHost.Step(3);
+	}
+
+	/// <summary>
+	/// The game scene of the example, with the storyboard selecting Single mode and starting the
+	/// match at the given difficulty.
+	/// </summary>
+	protected static GameData LoadSingleMatch(int difficulty, int gameTime = 60)
+	{
+		GameData gd = DataClass.Instance.gameData;
+		gd.currentDifficulty = difficulty;
+		gd.currentGameTime = gameTime;
+		Application.LoadLevel("Game");
+		UnityHost.Step(2);
+		return gd;
+	}
+
+	protected static T Find<T>(string name) where T : Component
+	{
+		foreach (T c in Resources.FindObjectsOfTypeAll<T>())
+		{
+			if (c.gameObject.name == name)
+			{
+				return c;
+			}
+		}
+		return null;
+	}
+
+	public void Dispose()
+	{
+		Exception[] thrown = UnityHost.Exceptions.ToArray();
+		UnityHost.Reset();
+		if (Directory.Exists(dataDir))
+		{
+			Directory.Delete(dataDir, true);
+		}
+		Assert.Empty(thrown);
+	}
+}
