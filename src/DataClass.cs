@@ -130,7 +130,7 @@ public class DataClass : MonoBehaviour
             {
                 return userData.seasonData[gameData.currentSeasonData.seasonNum].roundData[gameData.currentRoundNum + 1].isUnlock;
             }
-            else if (gameData.currentRoundNum >= 100)
+            else if (gameData.currentRoundNum >= 99)
             {
                 return userData.seasonData[gameData.currentSeasonData.seasonNum + 1].isUnlock;
             }
@@ -190,7 +190,7 @@ public class DataClass : MonoBehaviour
                 {
                     gameData.currentSeasonData.roundData[gameData.currentRoundNum + 1].isUnlock = true;
                 }
-                else if (gameData.currentRoundNum >= 100)
+                else if (gameData.currentRoundNum >= 99)
                 {
                     userData.seasonData[gameData.currentSeasonData.seasonNum + 1].isUnlock = true;
                 }
@@ -223,7 +223,7 @@ public class DataClass : MonoBehaviour
                 // Fired only after all round state is updated, so listeners see the new round.
                 gameData.OnRoundChange.doAction();
             }
-            else if (gameData.currentRoundNum >= 100)
+            else if (gameData.currentRoundNum >= 99)
             {
                 gameData.currentSeasonData = userData.seasonData[gameData.currentSeasonData.seasonNum + 1];
                 // A new season always starts at its first round.
