@@ -11,12 +11,7 @@ public static class DCConst {
         "leaderboard_champion_total"
     };
 
-    /// <summary>
-    /// The leaderboard id of board n, or an empty string outside 0..4.
-    /// </summary>
     public static string GetLeaderID(int n) {
-        if(n < 0 || n >= leaderIDs.Length)
-            return string.Empty;
         return leaderIDs[n];
     }
 }

@@ -104,18 +104,8 @@ public class GameData
         LeftGameTime = (int)currentGameTime;
         isInGame = true;
 
-        paddleEnlargerEndTime = ClearedTimes(paddleEnlargerEndTime);
-        freezeEffectEndTime = ClearedTimes(freezeEffectEndTime);
-        slowEffectEndTime = ClearedTimes(slowEffectEndTime);
-    }
-
-    static float[] ClearedTimes(float[] times)
-    {
-        if (times == null || times.Length < 2)
-        {
-            return new float[2];
-        }
-        Array.Clear(times, 0, times.Length);
-        return times;
+        Array.Clear(paddleEnlargerEndTime, 0, paddleEnlargerEndTime.Length);
+        Array.Clear(freezeEffectEndTime, 0, freezeEffectEndTime.Length);
+        Array.Clear(slowEffectEndTime, 0, slowEffectEndTime.Length);
     }
 }

@@ -52,16 +52,6 @@ public static class PoolManagerUtility {
 		}
 		List<GameObject> instances;
 		if(!byPrefab.TryGetValue(prefab, out instances)){
-			// Prefabs of an unloaded scene are forgotten.
-			List<GameObject> dead = new List<GameObject>();
-			foreach(GameObject key in byPrefab.Keys){
-				if(key == null){
-					dead.Add(key);
-				}
-			}
-			foreach(GameObject key in dead){
-				byPrefab.Remove(key);
-			}
 			instances = new List<GameObject>();
 			byPrefab[prefab] = instances;
 		}

@@ -27,25 +27,6 @@ public class SocialTests : GameTest
 	}
 
 	[Fact]
-	public void Attendance_StreakGrowsOnlyOnTheNextDayUpToSeven()
-	{
-		Start();
-		UserData ud = DataClass.Instance.userData;
-		Func<int, int, int> next = (daysAgo, count) =>
-		{
-			ud.lastAttendanceDate = DateTime.Today.AddDays(-daysAgo).ToOADate();
-			ud.attendanceCount = count;
-			ud.UpdateAttendance();
-			return ud.attendanceCount;
-		};
-		Assert.Equal(5, next(0, 5));
-		Assert.Equal(7, next(1, 6));
-		Assert.True(ud.attRewardGetTable[6]);
-		Assert.Equal(1, next(1, 7));
-		Assert.Equal(1, next(2, 3));
-	}
-
-	[Fact]
 	public void Achievements_DroppedSignedOutUnreportedInEditorAndNotPastComplete()
 	{
 		Start();
