@@ -8,18 +8,6 @@ using Xunit;
 
 public class EquipmentAndBonusTests : GameTest
 {
-	static GameObject Kid(GameObject p)
-	{
-		GameObject o = new GameObject("o");
-		o.transform.SetParent(p.transform, false);
-		return o;
-	}
-
-	static Text Txt(GameObject p)
-	{
-		return Kid(p).AddComponent<Text>();
-	}
-
 	static string Shown(Transform anchor)
 	{
 		return anchor.GetChild(0).name;

@@ -61,6 +61,21 @@ public abstract class GameTest : IDisposable
 		return gd;
 	}
 
+	/// <summary>
+	/// A child object, laid out as a scene's UI would hold it.
+	/// </summary>
+	protected static GameObject Kid(GameObject parent)
+	{
+		GameObject obj = new GameObject("o");
+		obj.transform.SetParent(parent.transform, false);
+		return obj;
+	}
+
+	protected static UnityEngine.UI.Text Txt(GameObject parent)
+	{
+		return Kid(parent).AddComponent<UnityEngine.UI.Text>();
+	}
+
 	protected static T Find<T>(string name) where T : Component
 	{
 		foreach (T c in Resources.FindObjectsOfTypeAll<T>())

@@ -5,18 +5,6 @@ using Xunit;
 
 public class SingleResultTests : GameTest
 {
-	static GameObject Kid(GameObject p)
-	{
-		GameObject o = new GameObject("o");
-		o.transform.SetParent(p.transform, false);
-		return o;
-	}
-
-	static Text Txt(GameObject p)
-	{
-		return Kid(p).AddComponent<Text>();
-	}
-
 	static DCTab Tab(GameObject parent, int pages)
 	{
 		DCTab tab = Kid(parent).AddComponent<DCTab>();
