@@ -46,7 +46,7 @@ public static class Program
 		}
 
 		SingleGameRecord record = gd.currentSingleGameRecord;
-		Console.WriteLine("result: {0} - {1} ({2}), total single score {3}", gd.P1Score, gd.P2Score, gd.P1Score > gd.P2Score ? "win" : "loss", (int)DataClass.Instance.userData.singleTotalScore);
+		Console.WriteLine("result: {0} - {1} ({2}), total single score {3}", gd.P1Score, gd.P2Score, record.isLastRoundFailed ? "loss" : "win", (int)DataClass.Instance.userData.singleTotalScore);
 		Console.WriteLine("single record ({0}): season {1}, round {2}, score {3}, best round {4}, best score {5}", args.Length > 0 ? args[0] : "Normal",
 			record.currentSeasonNum + 1, record.lastRound + 1, (int)record.lastScore, (int)record.bestRound, (int)record.bestScore);
 		Console.WriteLine("user data saved in {0}", Application.persistentDataPath);
