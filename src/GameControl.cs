@@ -37,10 +37,6 @@ public class GameControl : MonoBehaviour {
 		CollectPucks();
 	}
 
-	void Start(){
-		CollectPucks();
-	}
-
 	void OnLevelWasLoaded(int level){
 		OnLevelLoadEnd.doAction();
 	}
