@@ -25,7 +25,7 @@ public static class Contacts
 			if (Mathf.Abs(pos.x) + radius > GameScene.HalfWidth)
 			{
 				GameObject wall = System.Array.Find(GameObject.FindGameObjectsWithTag("Wall"), w => w.transform.position.x * pos.x > 0);
-				Hit(puck, null, new Vector3(pos.x < 0 ? pos.x - radius : pos.x + radius, pos.y, pos.z), radius, wall);
+				Hit(puck, null, new Vector3(pos.x < 0 ? -GameScene.HalfWidth : GameScene.HalfWidth, pos.y, pos.z), radius, wall);
 			}
 		}
 	}
@@ -48,10 +48,7 @@ public static class Contacts
 			return;
 		}
 		rb.velocity -= normal * (2 * approach);
-		if (wall == null)
-		{
-			rb.position = otherPos + normal * reach;
-		}
+		rb.position = otherPos + normal * reach;
 		Vector3 point = rb.position - normal * (reach / 2);
 		GameObject otherObj = wall != null ? wall : other.gameObject;
 		puck.SendMessage("OnCollisionEnter", new Collision { gameObject = otherObj, collider = other, relativeVelocity = relative, contacts = new[] { new ContactPoint(point, normal) } }, SendMessageOptions.DontRequireReceiver);

@@ -91,7 +91,7 @@ public static class GameScene
 		tip.SetActive(false);
 	}
 
-	static PMSendMessage Send(string obj, string eventName)
+	public static PMSendMessage Send(string obj, string eventName)
 	{
 		PMSendMessage action = new PMSendMessage();
 		action.obj = obj;

@@ -27,7 +27,8 @@ public static class Program
 		gd.currentGameTime = 60;
 		Application.LoadLevel("Game");
 		UnityHost.Step();
-		gd.OnGoalEvent.OnAction += side => Console.WriteLine("{0,5:0.0}s  goal for player {1}: {2} - {3}", gd.currentGameTime - gd.LeftGameTime, side + 1, gd.P1Score, gd.P2Score);
+		gd.OnGoalEvent.OnAction += side => Console.WriteLine("{0,5:0.0}s  goal for player {1} at x = {2:0}: {3} - {4}", gd.currentGameTime - gd.LeftGameTime, side + 1,
+			GameControl.Instance.puckList.Find(p => Mathf.Abs(p.transform.position.z) > 42).transform.position.x, gd.P1Score, gd.P2Score);
 
 		PlayMakerFSM storyboard = GameObjectProvider.Instance.GetFSM("storyboard");
 		HashSet<GameObject> seen = new HashSet<GameObject>();

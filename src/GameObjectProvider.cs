@@ -108,14 +108,14 @@ public class GameObjectProvider : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// An inactive object can't play its close, so it is destroyed at once.
+	/// An object its owner has already hidden is kept for reuse and left alone.
 	/// </summary>
 	public void KillObject(GameObject obj){
-		if(obj == null){
+		if(obj == null || !obj.activeSelf){
 			return;
 		}
 		DCObject dcObj = obj.GetComponent<DCObject>();
-		if(dcObj != null && obj.activeSelf){
+		if(dcObj != null){
 			dcObj.Kill();
 		}else{
 			Destroy(obj);

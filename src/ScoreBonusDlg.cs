@@ -22,6 +22,7 @@ public class ScoreBonusDlg : MonoBehaviour
   {
     if (DataClass.Instance == null)
       return;
+    DataClass.Instance.gameData.scoreBonusFlag = false;
 
     // Outside the title scene, with no ad ready, a storyboard waiting in a popAD state is advanced
     // and the dialog hidden, so play is not left stuck.

@@ -103,12 +103,15 @@ public class StartFlag : MonoBehaviour {
 
 	/// <summary>
 	/// One frame later every created object has run its Start (DCAchievementManager takes its Instance there).
+	/// Attendance is checked once sign-in answers, signed in or not, so its achievements can be reported.
 	/// </summary>
 	IEnumerator InitAfterStart() {
 		yield return null;
 		DataClass.Instance.InitData();
-		DataClass.Instance.userData.UpdateAttendance();
-		DataClass.Instance.SaveUserData();
+		GPLoginHandler.NewGPLoginHandler(isLogin => {
+			DataClass.Instance.userData.UpdateAttendance();
+			DataClass.Instance.SaveUserData();
+		}).Login();
 	}
 
 	/// <summary>
@@ -161,6 +164,7 @@ public class StartFlag : MonoBehaviour {
 
 	GameObject NewDialogue() {
 		GameObject obj = NewChild(prefabRoot, "dlg");
+		obj.AddComponent<Animator>();
 		Dialogue dlg = obj.AddComponent<Dialogue>();
 		dlg.titleText = NewText(obj.transform, "title");
 		dlg.messageText = NewText(obj.transform, "message");

@@ -1,6 +1,6 @@
 // Stand-in for Stan's Android Native plugin, Google Play Games part: sign-in that succeeds (unless a test refused
 // it), achievements kept per id, leaderboards that keep the best submitted score of each player per board and rank
-// them. The signed-in player is "me". Answers are immediate.
+// them. The signed-in player is "me". Sign-in, score submits and board loads answer on the next frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -89,10 +89,14 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
     public void connect()
     {
         if (current == GPConnectionState.STATE_CONNECTED) return;
-        current = refuseSignIn ? GPConnectionState.STATE_DISCONNECTED : GPConnectionState.STATE_CONNECTED;
-        Debug.Log("Google Play: " + current);
-        if (ActionConnectionResultReceived != null)
-            ActionConnectionResultReceived(new GooglePlayConnectionResult { IsSuccess = current == GPConnectionState.STATE_CONNECTED });
+        current = GPConnectionState.STATE_CONNECTING;
+        NativeBridge.Later(() =>
+        {
+            current = refuseSignIn ? GPConnectionState.STATE_DISCONNECTED : GPConnectionState.STATE_CONNECTED;
+            Debug.Log("Google Play: " + current);
+            if (ActionConnectionResultReceived != null)
+                ActionConnectionResultReceived(new GooglePlayConnectionResult { IsSuccess = current == GPConnectionState.STATE_CONNECTED });
+        });
     }
 
     // Test-only: signs out; with refuseSignIn, connecting fails until the engine is reset.
@@ -152,10 +156,13 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
     public void SubmitScoreById(string leaderboardId, long score)
     {
-        bool ok = Connected && !string.IsNullOrEmpty(leaderboardId);
-        if (ok) AddScore(leaderboardId, CurrentPlayerId, score);
-        Debug.Log("Google Play: score " + score + " to " + leaderboardId + (ok ? "" : " refused (not signed in)"));
-        if (ActionScoreSubmited != null) ActionScoreSubmited(new GP_LeaderboardResult(ok));
+        NativeBridge.Later(() =>
+        {
+            bool ok = Connected && !string.IsNullOrEmpty(leaderboardId);
+            if (ok) AddScore(leaderboardId, CurrentPlayerId, score);
+            Debug.Log("Google Play: score " + score + " to " + leaderboardId + (ok ? "" : " refused (not signed in)"));
+            if (ActionScoreSubmited != null) ActionScoreSubmited(new GP_LeaderboardResult(ok));
+        });
     }
 
     // Test-only: another player's score on a board.
@@ -174,8 +181,11 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
     public void LoadLeaderBoards()
     {
-        boardsLoaded = Connected;
-        if (ActionLeaderboardsLoaded != null) ActionLeaderboardsLoaded(new GooglePlayResult(boardsLoaded));
+        NativeBridge.Later(() =>
+        {
+            boardsLoaded = Connected;
+            if (ActionLeaderboardsLoaded != null) ActionLeaderboardsLoaded(new GooglePlayResult(boardsLoaded));
+        });
     }
 
     // A loaded board, or null before LoadLeaderBoards or for a board nobody scored on.

@@ -61,6 +61,7 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return IsAlive(o); }
 		public override bool Equals(object o)
 		{
+			if (ReferenceEquals(this, o)) return true;
 			Object other = o as Object;
 			return (o == null || other != null) && this == other;
 		}
@@ -179,8 +180,8 @@ namespace UnityEngine
 			catch (Exception) { return null; }
 		}
 
-		/// <summary>Gives null fields of [Serializable] class types a new instance (and null arrays/lists of them an
-		/// empty one), as Unity's serializer does for a new component.</summary>
+		/// <summary>Gives null fields of [Serializable] class types a new instance and null serialized arrays/lists an
+		/// empty one, as Unity's serializer does for a new component.</summary>
 		internal static void Fill(object target, int depth = 0)
 		{
 			foreach (FieldInfo f in Fields(target.GetType()))
@@ -194,10 +195,8 @@ namespace UnityEngine
 					if (v == null) { v = Create(ft); f.SetValue(target, v); }
 					if (v != null) Fill(v, depth + 1);
 				}
-				else if (v == null && ft.IsArray && ft.GetArrayRank() == 1 && IsSerializableClass(ft.GetElementType()))
-					f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0));
-				else if (v == null && ListElement(ft) != null && IsSerializableClass(ListElement(ft)))
-					f.SetValue(target, Create(ft));
+				else if (v == null && (ft.IsArray || ListElement(ft) != null) && Stored(ft))
+					f.SetValue(target, ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : Create(ft));
 			}
 		}
 

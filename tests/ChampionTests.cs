@@ -1,31 +1,10 @@
-using HutongGames.PlayMaker.Actions;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
 public class ChampionTests : GameTest
 {
-	static DCTab Tab(GameObject p)
-	{
-		DCTab t = Kid(p).AddComponent<DCTab>();
-		Kid(t.gameObject);
-		Kid(t.gameObject);
-		return t;
-	}
-
-	static bool On(DCTab t)
-	{
-		return t.transform.GetChild(1).gameObject.activeSelf;
-	}
-
-	static PMSendMessage Send(string method)
-	{
-		PMSendMessage a = new PMSendMessage();
-		a.obj = "DataClass";
-		a.eventName = method;
-		return a;
-	}
-
 	static RoundSlot[] Slots(GameObject page, GameObject activator)
 	{
 		RoundSlot[] slots = new RoundSlot[20];
@@ -33,7 +12,7 @@ public class ChampionTests : GameTest
 		{
 			RoundSlot s = slots[i] = Kid(page).AddComponent<RoundSlot>();
 			s.activator = activator;
-			s.stateTab = Tab(s.gameObject);
+			s.stateTab = Tab(s.gameObject, 2);
 			s.roundNumText = new[] { Txt(s.gameObject) };
 			s.scoreText = Txt(s.gameObject);
 			s.starObj = new[] { Kid(s.gameObject), Kid(s.gameObject), Kid(s.gameObject) };
@@ -41,18 +20,23 @@ public class ChampionTests : GameTest
 		return slots;
 	}
 
-	static void Drag(RoundSelectUI rs, float dx)
-	{
-		DCUIDrag d = rs.dragControl;
-		d.OnTouchBegin.doAction(Vector2.zero);
-		d.OnTouchMove.doAction(new Vector2(dx, 0));
-		d.OnTouchEnd.doAction(new Vector2(dx, 0));
-		UnityHost.RunSeconds(0.5f);
-	}
-
 	static int Dot(RoundSelectUI rs)
 	{
 		return System.Array.FindIndex(rs.dotNavigator.dotImage, d => d.sprite == rs.dotNavigator.highlightSprite);
+	}
+
+	/// <summary>
+	/// A 3-1 win, played to the storyboard's Result.
+	/// </summary>
+	static void WinThreeOne()
+	{
+		GameControl gc = GameControl.Instance;
+		for (int i = 0; i < 4; i++)
+		{
+			gc.GoalEvent(i < 3 ? 0 : 1, gc.puckList[0]);
+		}
+		UnityHost.RunSeconds(1.1f);
+		Assert.Equal("Result", gc.fsm.ActiveStateName);
 	}
 
 	[Fact]
@@ -64,7 +48,6 @@ public class ChampionTests : GameTest
 		season.isUnlock = true;
 		season.roundData[0].score = 300;
 		season.roundData[0].goalDiff = 2;
-		season.roundData[25].score = 50;
 		for (int i = 0; i <= 25; i++)
 		{
 			season.roundData[i].isUnlock = true;
@@ -88,7 +71,7 @@ public class ChampionTests : GameTest
 				SeasonSlot s = seasons[i] = Kid(select).AddComponent<SeasonSlot>();
 				s.activator = select;
 				s.seasonNum = i;
-				s.stateTab = Tab(s.gameObject);
+				s.stateTab = Tab(s.gameObject, 2);
 				s.seasonNumText = Txt(s.gameObject);
 				s.scoreText = Txt(s.gameObject);
 			}
@@ -115,28 +98,29 @@ public class ChampionTests : GameTest
 			rs.pageMoveSpeed = 1000;
 		});
 		UnityHost.Step();
-		Assert.True(On(seasons[1].stateTab) && !On(seasons[2].stateTab));
-		Assert.Equal("350", seasons[1].scoreText.text);
+		Assert.Equal(new[] { 1, 0 }, new[] { Shown(seasons[1].stateTab), Shown(seasons[2].stateTab) });
+		Assert.Equal("300", seasons[1].scoreText.text);
 		seasons[2].ButtonAct_Self();
 		Assert.Equal("Seasons", lobby.ActiveStateName);
 		seasons[1].ButtonAct_Self();
 		Assert.Equal("Rounds", lobby.ActiveStateName);
 
+		// The page of the last open round; a drag to the right shows the page before.
 		rs.gameObject.SetActive(true);
 		Assert.Equal("21", rs.roundSlot[0].roundNumText[0].text);
-		Assert.True(On(rs.roundSlot[5].stateTab) && !On(rs.roundSlot[6].stateTab));
+		Assert.Equal(new[] { 1, 0 }, new[] { Shown(rs.roundSlot[5].stateTab), Shown(rs.roundSlot[6].stateTab) });
 		Assert.Equal(1, Dot(rs));
-		Drag(rs, 2);
-		Assert.Equal("1", rs.roundSlot[0].roundNumText[0].text);
-		Assert.Equal("300", rs.roundSlot[0].scoreText.text);
-		Assert.Equal(2, System.Array.FindAll(rs.roundSlot[0].starObj, s => s.activeSelf).Length);
+		DCUIDrag d = rs.dragControl;
+		d.OnTouchBegin.doAction(Vector2.zero);
+		d.OnTouchMove.doAction(new Vector2(2, 0));
+		d.OnTouchEnd.doAction(new Vector2(2, 0));
+		UnityHost.RunSeconds(0.5f);
 		Assert.Equal(0, Dot(rs));
-		Drag(rs, -2);
-		Assert.Equal(1, Dot(rs));
+		Assert.Equal(new[] { "1", "300" }, new[] { rs.roundSlot[0].roundNumText[0].text, rs.roundSlot[0].scoreText.text });
+		Assert.Equal(2, System.Array.FindAll(rs.roundSlot[0].starObj, s => s.activeSelf).Length);
 		rs.roundSlot[5].ButtonAct_Self();
 		Assert.Equal("Picked", lobby.ActiveStateName);
 
-		// The example's game scene with a Champion storyboard.
 		UnityHost.RegisterScene(2, "Champion", () =>
 		{
 			GameScene.Build();
@@ -144,30 +128,29 @@ public class ChampionTests : GameTest
 			single.enabled = false;
 			single.gameObject.name = "single";
 			PlayMakerFSM fsm = single.GetComponent<GameControl>().fsm = new GameObject("storyboard").AddComponent<PlayMakerFSM>();
-			fsm.AddState("Ready", Send("SelectChampionMode"), Send("InitGameData"));
+			fsm.AddState("Ready", GameScene.Send("DataClass", "SelectChampionMode"), GameScene.Send("DataClass", "InitGameData"));
 			fsm.AddState("Play");
-			fsm.AddState("Result", Send("GameEnd"), Send("TryNextRoundUnlock"), Send("SaveUserData"));
+			fsm.AddState("Result", GameScene.Send("DataClass", "GameEnd"), GameScene.Send("DataClass", "TryNextRoundUnlock"), GameScene.Send("DataClass", "SaveUserData"));
 			fsm.AddTransition("Ready", "FINISHED", "Play");
 			fsm.AddTransition("Play", GameControl.TimeOverEvent, "Result");
 			Find<FieldItemGenerator>("FieldItemGenerator").defaultKeeperHp = AnimationCurve.Linear(0, 0.5f, 100, 100.5f);
 			FieldItemBehaviour barrier = Find<FieldItemBehaviour>("barrier1");
 			barrier.hpText = barrier.gameObject.AddComponent<TextMesh>();
+			ScoreBonusDlg offer = new GameObject("scoreBonus").AddComponent<ScoreBonusDlg>();
+			offer.adButton = Kid(offer.gameObject).AddComponent<Button>();
+			offer.desc = Txt(offer.gameObject);
 		});
 		gd.currentGameTime = 1;
 		gd.scoreBonusFlag = true;
 		Application.LoadLevel("Champion");
 		UnityHost.Step(2);
-		Assert.Equal(dc.appData.championLevelCurve[1].GetSpeed(25), Find<PaddleControl>("paddle2").aiSpeed);
-		Assert.Equal("26", Find<TextMesh>("barrier1").text);
-		GameControl gc = GameControl.Instance;
-		for (int i = 0; i < 4; i++)
-		{
-			gc.GoalEvent(i < 3 ? 0 : 1, gc.puckList[0]);
-		}
-		UnityHost.RunSeconds(1.1f);
-		Assert.Equal("Result", gc.fsm.ActiveStateName);
-		Assert.Equal(new[] { 200, 2 }, new int[] { season.roundData[25].score, season.roundData[25].goalDiff });
-		Assert.True(season.roundData[26].isUnlock);
+		Assert.Equal(dc.appData.championLevelCurve[1].GetSpeed(5), Find<PaddleControl>("paddle2").aiSpeed);
+		Assert.Equal("6", Find<TextMesh>("barrier1").text);
+		Assert.False(gd.scoreBonusFlag);
+		Find<ScoreBonusDlg>("scoreBonus").ButtonAct_AD();
+		WinThreeOne();
+		Assert.Equal(new[] { 200, 2 }, new int[] { season.roundData[5].score, season.roundData[5].goalDiff });
+		Assert.True(season.roundData[6].isUnlock);
 
 		ResultChampion result = null;
 		ChampionRoundScore roundScore = null;
@@ -182,7 +165,7 @@ public class ChampionTests : GameTest
 			result.winBadgeObj = Kid(ui);
 			result.nextButton = Kid(ui);
 			result.scoreBonusObj = Kid(ui);
-			result.newRecordTab = new[] { Tab(ui) };
+			result.newRecordTab = new[] { Tab(ui, 2) };
 			roundScore = Kid(ui).AddComponent<ChampionRoundScore>();
 			roundScore.roundScoreText = Txt(ui);
 			total = Kid(ui).AddComponent<ChampionTotalScore>();
@@ -191,22 +174,25 @@ public class ChampionTests : GameTest
 			bestScore.bestScoreText = Txt(ui);
 			badge = Kid(ui).AddComponent<WinBadgeScore>();
 			badge.winBadgeScoreText = Txt(ui);
-			badge.starObj = new GameObject[0];
 		});
-		Assert.Equal("26 Round", result.roundNumText.text);
+		Assert.Equal("6 Round", result.roundNumText.text);
 		Assert.True(result.winBadgeObj.activeSelf && result.nextButton.activeSelf && result.scoreBonusObj.activeSelf);
-		Assert.True(On(result.newRecordTab[0]));
-		Assert.Equal(new[] { "200", "500", "200", "+150" }, new[] { roundScore.roundScoreText.text, total.totalScoreText.text, bestScore.bestScoreText.text, badge.winBadgeScoreText.text });
+		Assert.Equal(1, Shown(result.newRecordTab[0]));
+		Assert.Equal(new[] { "200", "500", "200", "+200" }, new[] { roundScore.roundScoreText.text, total.totalScoreText.text, bestScore.bestScoreText.text, badge.winBadgeScoreText.text });
 
+		// The next round's offer finds no ad ready: that round scores without the bonus.
 		dc.GotoNextRound();
-		Assert.Equal(26, gd.currentRoundNum);
-		Assert.Same(season.roundData[26], gd.currentRoundData);
+		Assert.Same(season.roundData[6], gd.currentRoundData);
+		Advertisement.SetTestAnswer(false, ShowResult.Finished);
+		Application.LoadLevel("Champion");
+		UnityHost.Step(2);
+		WinThreeOne();
+		Assert.Equal(20, (int)season.roundData[6].score);
 	}
 
 	[Fact]
 	public void ChampionRules_LastRoundCountsTheSeasonAndOpensTheNextTillTheEnd()
 	{
-		GooglePlayConnection.instance.connect();
 		DataClass dc = DataClass.Instance;
 		GameData gd = dc.gameData;
 		UserData ud = dc.userData;
@@ -247,7 +233,7 @@ public class ChampionTests : GameTest
 	}
 
 	[Fact]
-	public void ChampionRules_ScoreBonusTimesTenAndTheRoundKeepsItsBest()
+	public void ChampionRules_TheRoundKeepsItsBestScoreAndMargin()
 	{
 		DataClass dc = DataClass.Instance;
 		GameData gd = dc.gameData;
@@ -256,7 +242,7 @@ public class ChampionTests : GameTest
 		gd.currentSeasonData = dc.userData.seasonData[0];
 		gd.currentRoundData = null;
 		// P1, P2, bonus → stored score, goal margin
-		foreach (int[] p in new[] { new[] { 1, 0, 0, 10, 1 }, new[] { 3, 1, 1, 200, 2 }, new[] { 3, 0, 0, 200, 3 }, new[] { 0, 1, 1, 200, 3 } })
+		foreach (int[] p in new[] { new[] { 3, 0, 0, 30, 3 }, new[] { 2, 0, 0, 30, 3 }, new[] { 0, 1, 1, 30, 3 } })
 		{
 			dc.InitGameData();
 			gd.P1Score = p[0];
@@ -269,7 +255,7 @@ public class ChampionTests : GameTest
 		// Reading the totals opens the season after one whose last round is open.
 		dc.userData.seasonData[2].isUnlock = true;
 		dc.userData.seasonData[2].roundData[99].isUnlock = true;
-		Assert.Equal(200, dc.userData.GetChampionTotalScore());
+		Assert.Equal(30, dc.userData.GetChampionTotalScore());
 		Assert.True(dc.userData.seasonData[3].isUnlock);
 	}
 }

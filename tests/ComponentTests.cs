@@ -67,7 +67,7 @@ public class ComponentTests : GameTest
 			hide.destroyTime = kill.destroyTime = 0.7f;
 			hide.disableObject = true;
 			DCSimpleEnable en = Add<DCSimpleEnable>("enable");
-			en.targetList = new[] { target };
+			en.targetObj = target;
 			en.enableTarget = false;
 		});
 		Assert.Equal("3", timer.timeText.text);

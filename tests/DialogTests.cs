@@ -24,17 +24,6 @@ public class DialogTests : GameTest
 	[Fact]
 	public void DialogsAndMessages_ShowTheChoiceCloseAndQueueToasts()
 	{
-		Dialogue dlg = PrefabProvider.Instance.InstancePrefab("dlg", null, null).GetComponent<Dialogue>();
-		List<int> picked = new List<int>();
-		dlg.Init("title", null, "msg", "yes", "", picked.Add);
-		Assert.Equal("msg", dlg.messageText.text);
-		Assert.False(dlg.noBtn.activeSelf);
-		Assert.False(dlg.iconImage.gameObject.activeSelf);
-		dlg.ButtonActSelect(0);
-		UnityHost.Step();
-		Assert.Equal(new[] { 0 }, picked);
-		Assert.True(dlg == null);
-
 		// Toasts wait out the hold after start, then show one at a time for a second each.
 		ToasterMessage.Instance.SetSimpleMessage("first", "click");
 		GameObject lv = new GameObject("lv");
@@ -54,6 +43,19 @@ public class DialogTests : GameTest
 		Assert.Contains(Resources.FindObjectsOfTypeAll<AudioSource>(), a => a.clip.name == "levelUp");
 		UnityHost.RunSeconds(1.6f);
 		Assert.Null(Shown());
+
+		Dialogue dlg = PrefabProvider.Instance.InstancePrefab("dlg", null, null).GetComponent<Dialogue>();
+		List<int> picked = new List<int>();
+		dlg.Init("title", null, "msg", "yes", "", picked.Add);
+		Assert.Equal("msg", dlg.messageText.text);
+		Assert.False(dlg.noBtn.activeSelf);
+		Assert.False(dlg.iconImage.gameObject.activeSelf);
+		// A second tap in the same frame is ignored; the close animation ends at quitDuration.
+		dlg.ButtonActSelect(0);
+		dlg.ButtonActSelect(0);
+		UnityHost.RunSeconds(0.6f);
+		Assert.Equal(new[] { 0 }, picked);
+		Assert.True(dlg == null);
 
 		GameObject cover = new GameObject("cover");
 		cover.AddComponent<CoverForDelay>().msgText = Txt();

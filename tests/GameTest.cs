@@ -17,6 +17,19 @@ public abstract class GameTest : IDisposable
 
 	protected GameTest(bool start)
 	{
+		NewRun();
+		UnityHost.SetPersistentDataPath(dataDir);
+		if (start)
+		{
+			Start();
+		}
+	}
+
+	/// <summary>
+	/// A new run of the game on the same data folder: a fresh engine, the game's statics cleared, no cached files.
+	/// </summary>
+	static void NewRun()
+	{
 		UnityHost.Reset();
 		foreach (Type type in typeof(DataClass).Assembly.GetTypes())
 		{
@@ -27,24 +40,27 @@ public abstract class GameTest : IDisposable
 			}
 		}
 		StartFlag.isStart = false;
+		ItemOriginalData.dict = null;
 		UnityAdsHelper.OnADFinished = default(DCAction);
 		UnityAdsHelper.OnADFailed = default(DCAction);
 		((System.Collections.IDictionary)typeof(DCFileManager).GetField("fileCache", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-		UnityHost.SetPersistentDataPath(dataDir);
 		GameScene.Register();
-		if (start)
-		{
-			Start();
-		}
 	}
 
 	/// <summary>
-	/// Scene 0: the start object creates the persistent objects and loads the data.
+	/// Scene 0: the start object creates the persistent objects, loads the data and, once sign-in
+	/// answers, checks attendance.
 	/// </summary>
 	protected static void Start()
 	{
 		Application.LoadLevel(0);
-		UnityHost.Step(3);
+		UnityHost.Step(4);
+	}
+
+	protected static void Restart()
+	{
+		NewRun();
+		Start();
 	}
 
 	/// <summary>
@@ -74,6 +90,34 @@ public abstract class GameTest : IDisposable
 	protected static UnityEngine.UI.Text Txt(GameObject parent)
 	{
 		return Kid(parent).AddComponent<UnityEngine.UI.Text>();
+	}
+
+	/// <summary>
+	/// A tab control whose pages are its children.
+	/// </summary>
+	protected static DCTab Tab(GameObject parent, int pages)
+	{
+		DCTab tab = Kid(parent).AddComponent<DCTab>();
+		for (int i = 0; i < pages; i++)
+		{
+			Kid(tab.gameObject);
+		}
+		return tab;
+	}
+
+	/// <summary>
+	/// The page a tab control shows, or -1.
+	/// </summary>
+	protected static int Shown(DCTab tab)
+	{
+		for (int i = 0; i < tab.transform.childCount; i++)
+		{
+			if (tab.transform.GetChild(i).gameObject.activeSelf)
+			{
+				return i;
+			}
+		}
+		return -1;
 	}
 
 	protected static T Find<T>(string name) where T : Component

@@ -67,7 +67,6 @@ public class SettingsAndDataTests : GameTest
 	[Fact]
 	public void SavedData_UserDataAchievementsAndFlagsCarryOverRunsAndDialogueLoadReplacesThem()
 	{
-		GooglePlayConnection.instance.connect();
 		DCAchievementManager.Instance.GetAchieveEntityByName("great_effort").Increase(1);
 		UserData ud = DataClass.Instance.userData;
 		ud.singleTotalScore = 123;
@@ -109,7 +108,6 @@ public class SettingsAndDataTests : GameTest
 	[Fact]
 	public void UserData_AttendanceStreakAchievementsAndBonusWindows()
 	{
-		GooglePlayConnection.instance.connect();
 		DateTime today = DateTime.Today;
 		Func<int, int, UserData> attend = (count, daysAgo) =>
 		{

@@ -83,7 +83,6 @@ public class SingleResultTests : GameTest
 	[Fact]
 	public void SingleResults_TenthWinOpensNextSeasonAndResultScreensShowIt()
 	{
-		GooglePlayConnection.instance.connect();
 		DataClass dc = DataClass.Instance;
 		SingleGameRecord rec = Record();
 		rec.lastRound = 9;

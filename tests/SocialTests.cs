@@ -16,7 +16,6 @@ public class SocialTests : GameTest
 		Directory.CreateDirectory(dataDir);
 		File.WriteAllText(Path.Combine(dataDir, "userData.json"), JsonConvert.SerializeObject(new UserData { lastAttendanceDate = DateTime.Today.AddDays(-1).ToOADate(), attendanceCount = 2 }));
 		File.WriteAllText(Path.Combine(dataDir, "achievement.json"), "[{\"achieveName\":\"great_effort\",\"isComplete\":true}]");
-		GPLoginHandler.NewGPLoginHandler(null).Login();
 		Start();
 		Assert.Equal(3, (int)DataClass.Instance.userData.attendanceCount);
 		Assert.True(DCAchievementManager.Instance.GetAchieveEntityByName("great_effort").isComplete);
@@ -30,10 +29,12 @@ public class SocialTests : GameTest
 	public void Achievements_DroppedSignedOutUnreportedInEditorAndNotPastComplete()
 	{
 		Start();
+		GooglePlayConnection.instance.TestDisconnect(false);
 		DCAchievementEntity e = DCAchievementManager.Instance.GetAchieveEntityByName("round_10__easy");
 		e.Increase(1);
 		Assert.Equal(0, e.currentStep);
 		GPLoginHandler.NewGPLoginHandler(null).Login();
+		UnityHost.Step();
 		UnityHost.SetPlatform(RuntimePlatform.WindowsEditor);
 		e.Increase(1);
 		Assert.False(e.isComplete);
@@ -55,7 +56,6 @@ public class SocialTests : GameTest
 	public void Leaderboards_UploadScoreShowsFiveRowsAroundThePlayer()
 	{
 		Start();
-		GPLoginHandler.NewGPLoginHandler(null).Login();
 		for (int i = 1; i <= 6; i++)
 		{
 			GooglePlayManager.instance.TestAddScore("leaderboard_single_hard", "p" + i, "Player number " + i, 1000 * (10 - i));
@@ -67,6 +67,7 @@ public class SocialTests : GameTest
 		gd.currentSingleGameRecord.lastScore = 6500;
 		RecordUIControl ui = Board();
 		ui.UploadScore();
+		UnityHost.Step(2);
 		Assert.Equal(0, Shown(ui.nameTab));
 		Assert.Equal(0, Shown(ui.socialTab));
 		Assert.Equal("2 Player n... 8,000", Row(ui, 0));
@@ -87,17 +88,21 @@ public class SocialTests : GameTest
 	public void Leaderboards_SignedOutShowsLoginTabThenFewRowsAndFailedSubmit()
 	{
 		Start();
+		GooglePlayConnection.instance.TestDisconnect(false);
 		DataClass.Instance.SelectChampionMode();
 		RecordUIControl ui = Board();
 		Assert.Equal(1, Shown(ui.nameTab));
 		ui.UploadScore();
 		Assert.Equal(3, Shown(ui.socialTab));
 		ui.ButtonActToLogin();
+		UnityHost.Step(3);
+		Assert.Equal(0, Shown(ui.socialTab));
 		Assert.Equal("1 Player 0", Row(ui, 0));
 		Assert.False(ui.rankEntity[1].gameObject.activeSelf);
 		Action<GP_LeaderboardResult> signOut = r => GooglePlayConnection.instance.TestDisconnect(false);
 		GooglePlayManager.ActionScoreSubmited += signOut;
 		ui.UploadScore();
+		UnityHost.Step(2);
 		GooglePlayManager.ActionScoreSubmited -= signOut;
 		Assert.Equal(4, Shown(ui.socialTab));
 	}

@@ -73,11 +73,13 @@ public class TitleScreenTests : GameTest
 		Assert.True(title.dlg.gameObject.activeSelf);
 		Assert.Equal("Permission", title.dlg.titleText.text);
 		Assert.False(startBtn.activeSelf);
+		title.dlg.ButtonActSelect(0);
 		UnityHost.RunSeconds(1.1f);
 		Assert.True(startBtn.activeSelf);
 
 		title.ButtonAct_Start();
 		Assert.False(startBtn.activeSelf);
+		Assert.True(title.dlg.gameObject.activeSelf);
 		Assert.Equal("Storage", title.dlg.titleText.text);
 		title.dlg.ButtonActSelect(0);
 		float gauge = 0;
