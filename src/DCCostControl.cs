@@ -8,17 +8,9 @@ public class DCCostControl : MonoBehaviour {
 
 	public Text costText;
 
-	private DCCost cost;
-
 	public DCCost Cost{
-		get{
-			return cost;
-		}
 		set{
-			cost = value;
-			if(costText == null){
-				return;
-			}
+			DCCost cost = value;
 			if(cost == null || cost.type == DCCostType.notAvailable){
 				costText.text = "-";
 			}else if(cost.type == DCCostType.free){

@@ -3,10 +3,5 @@
 /// </summary>
 public enum DCObjectType
 {
-    None,
-    Paddle,
-    Puck,
-    Wall,
-    Goal,
-    FieldItem
+    None
 }

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Reflection;
 
 public static class DCUtility {
 
@@ -83,8 +82,8 @@ public static class DCUtility {
 	//--------------------value---------------------
 
 	/// <summary>
-	/// Where value lies from a (0) to b (1). Unclamped by default: clampTop caps it at 1 and
-	/// clampBottom at 0. a == b gives 0.
+	/// Where value lies from a (0) to b (1). Unclamped by default: clampTop caps it at 1. a == b
+	/// gives 0.
 	/// </summary>
 	public static float InverseLerpDouble(double a, double b, double value, bool clampTop = false, bool clampBottom = false){
 		if(a == b){
@@ -94,44 +93,33 @@ public static class DCUtility {
 		if(clampTop && t > 1){
 			t = 1;
 		}
-		if(clampBottom && t < 0){
-			t = 0;
-		}
 		return (float)t;
 	}
 
 	/// <summary>
-	/// "mm:ss", or "h:mm:ss" from one hour on; a negative span shows "00:00". 5 minutes is "05:00".
+	/// "mm:ss"; a negative span shows "00:00". 5 minutes is "05:00".
 	/// </summary>
 	public static string GetTimeString(TimeSpan span){
 		if(span < TimeSpan.Zero){
 			span = TimeSpan.Zero;
 		}
-		int hours = (int)span.TotalHours;
-		if(hours > 0){
-			return string.Format("{0}:{1:00}:{2:00}", hours, span.Minutes, span.Seconds);
-		}
 		return string.Format("{0:00}:{1:00}", span.Minutes, span.Seconds);
 	}
 
 	/// <summary>
-	/// Short form of a large number: 1234567 is "1.2M" with withDecimal, "1M" without. Units K, M,
-	/// B, T; below 1000 the plain number.
+	/// Short form of a number from 1000 on: 1234567 is "1.2M" with withDecimal, "1M" without.
+	/// Units K, M, B, T.
 	/// </summary>
 	public static string intToSimple(long value, bool withDecimal){
 		string[] units = { "K", "M", "B", "T" };
-		long abs = Math.Abs(value);
-		if(abs < 1000){
-			return value.ToString(CultureInfo.InvariantCulture);
-		}
 		int unit = -1;
-		double scaled = abs;
+		double scaled = value;
 		while(scaled >= 1000 && unit < units.Length - 1){
 			scaled /= 1000;
 			unit++;
 		}
 		scaled = withDecimal ? Math.Floor(scaled * 10) / 10 : Math.Floor(scaled);
-		return (value < 0 ? "-" : "") + scaled.ToString(withDecimal ? "0.#" : "0", CultureInfo.InvariantCulture) + units[unit];
+		return scaled.ToString(withDecimal ? "0.#" : "0", CultureInfo.InvariantCulture) + units[unit];
 	}
 
 	/// <summary>
@@ -170,64 +158,27 @@ public static class DCUtility {
 	//--------------------copy---------------------
 
 	/// <summary>
-	/// A copy sharing no nested values with the source: collections, arrays and plain objects are
-	/// copied all the way down; strings, primitives and engine objects are kept as they are.
+	/// A copy of the table sharing no nested tables or lists with it; other values are kept.
 	/// </summary>
 	public static T DeepCopy<T>(T source){
-		return (T)Copy(source, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
+		return (T)Copy(source);
 	}
 
-	static object Copy(object source, Dictionary<object, object> copied){
-		if(source == null){
-			return null;
-		}
-		Type type = source.GetType();
-		if(type.IsPrimitive || type.IsEnum || source is string || source is decimal || source is DateTime
-			|| source is UnityEngine.Object || source is Delegate || source is Type){
-			return source;
-		}
-		object done;
-		if(!type.IsValueType && copied.TryGetValue(source, out done)){
-			return done;
-		}
-		Array array = source as Array;
-		if(array != null){
-			Array arrayCopy = (Array)array.Clone();
-			copied[source] = arrayCopy;
-			if(array.Rank == 1){
-				for(int i = 0; i < array.Length; i++){
-					arrayCopy.SetValue(Copy(array.GetValue(i), copied), i);
-				}
-			}
-			return arrayCopy;
-		}
-		if(source is IDictionary && type.GetConstructor(Type.EmptyTypes) != null){
-			IDictionary dictCopy = (IDictionary)Activator.CreateInstance(type);
-			copied[source] = dictCopy;
+	static object Copy(object source){
+		if(source is IDictionary){
+			IDictionary dictCopy = (IDictionary)Activator.CreateInstance(source.GetType());
 			foreach(DictionaryEntry entry in (IDictionary)source){
-				dictCopy[Copy(entry.Key, copied)] = Copy(entry.Value, copied);
+				dictCopy[entry.Key] = Copy(entry.Value);
 			}
 			return dictCopy;
 		}
-		if(source is IList && type.GetConstructor(Type.EmptyTypes) != null){
-			IList listCopy = (IList)Activator.CreateInstance(type);
-			copied[source] = listCopy;
+		if(source is IList && !(source is Array)){
+			IList listCopy = (IList)Activator.CreateInstance(source.GetType());
 			foreach(object item in (IList)source){
-				listCopy.Add(Copy(item, copied));
+				listCopy.Add(Copy(item));
 			}
 			return listCopy;
 		}
-		object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(source, null);
-		if(!type.IsValueType){
-			copied[source] = copy;
-		}
-		for(Type t = type; t != null; t = t.BaseType){
-			foreach(FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)){
-				if(!field.FieldType.IsPrimitive){
-					field.SetValue(copy, Copy(field.GetValue(source), copied));
-				}
-			}
-		}
-		return copy;
+		return source;
 	}
 }

@@ -10,10 +10,6 @@ public class GPSubmitScoreListHandler : MonoBehaviour {
     public System.Action<int, GPLeaderBoard> receiveLeaderboard;
 
     public void SubmitScore(long score) {
-        if(GooglePlayConnection.state != GPConnectionState.STATE_CONNECTED) {
-            Finish(null);
-            return;
-        }
         GooglePlayManager.ActionScoreSubmited += OnScoreSubmited;
         GooglePlayManager.instance.SubmitScoreById(leaderboardID, score);
     }

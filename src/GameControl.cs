@@ -159,10 +159,7 @@ public class GameControl : MonoBehaviour {
 	}
 
 	void ResetPuck(GameObject puck){
-		PuckControl pc = puck.GetComponent<PuckControl>();
-		if(pc != null){
-			pc.ResetPosition();
-		}
+		puck.GetComponent<PuckControl>().ResetPosition();
 	}
 
 	/// <summary>
@@ -221,11 +218,9 @@ public class GameControl : MonoBehaviour {
 		pos.y = source.transform.position.y;
 		GameObject clone = Instantiate(source, pos, Quaternion.identity) as GameObject;
 		Rigidbody rb = clone.GetComponent<Rigidbody>();
-		if(rb != null){
-			velocity.y = 0;
-			rb.position = pos;
-			rb.velocity = velocity;
-		}
+		velocity.y = 0;
+		rb.position = pos;
+		rb.velocity = velocity;
 		puckList.Add(clone);
 	}
 
@@ -244,7 +239,7 @@ public class GameControl : MonoBehaviour {
 	}
 
 	bool EndEffect(float[] endTime, int p){
-		if(endTime == null || endTime.Length <= p || endTime[p] <= 0 || Time.time < endTime[p]){
+		if(endTime[p] <= 0 || Time.time < endTime[p]){
 			return false;
 		}
 		endTime[p] = 0;
@@ -252,12 +247,6 @@ public class GameControl : MonoBehaviour {
 	}
 
 	void SendStoryboard(string eventName){
-		PlayMakerFSM storyboard = fsm;
-		if(storyboard == null && GameObjectProvider.Instance != null){
-			storyboard = GameObjectProvider.Instance.GetFSM("storyboard");
-		}
-		if(storyboard != null){
-			storyboard.SendEvent(eventName);
-		}
+		fsm.SendEvent(eventName);
 	}
 }

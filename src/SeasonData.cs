@@ -36,12 +36,9 @@ public class SeasonData
     public int GetSeasonTotalScore()
     {
         int totalScore = 0;
-        if (roundData != null)
+        for (int idx = 0; idx < roundData.Count; idx++)
         {
-            for (int idx = 0; idx < roundData.Count; idx++)
-            {
-                totalScore += roundData[idx].score;
-            }
+            totalScore += roundData[idx].score;
         }
         return totalScore;
     }

@@ -30,7 +30,6 @@ public class StartFlag : MonoBehaviour {
 			return;
 		}
 		isStart = true;
-		ItemOriginalData.dict = null;
 
 		GameObject holder = new GameObject("Prefabs");
 		holder.SetActive(false);

@@ -18,12 +18,6 @@ public static class UnityAdsHelper {
     /// when the ad is rewarded (a skipped plain ad counts as finished).
     /// </summary>
     public static void ShowAd(string zone, bool isRewarded) {
-        if(!Advertisement.IsReady(zone)) {
-            Debug.Log("UnityAdsHelper: no ad ready for " + zone);
-            OnADFailed.doAction();
-            return;
-        }
-
         ShowOptions options = new ShowOptions();
         options.resultCallback = (ShowResult result) => {
             if(result == ShowResult.Finished || (result == ShowResult.Skipped && !isRewarded)) {

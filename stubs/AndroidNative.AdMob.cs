@@ -1,5 +1,5 @@
 // Stand-in for Stan's Android Native plugin, AdMob part: an interstitial loads on the next frame (loaded event),
-// showing it sends opened, then closed on the next frame; a banner keeps whether it is shown.
+// showing it sends opened, then closed on the next frame; a shown banner is logged.
 using System;
 using UnityEngine;
 
@@ -9,17 +9,13 @@ public class GoogleMobileAdBanner
 {
     public bool ShowOnLoad = true;
 
-    public bool IsShown { get; private set; }
-
     public void Show()
     {
-        IsShown = true;
         Debug.Log("AdMob: banner shown");
     }
 
     public void Hide()
     {
-        IsShown = false;
     }
 }
 

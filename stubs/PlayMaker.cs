@@ -15,7 +15,7 @@ public class PlayMakerFSM : MonoBehaviour
 
     public void AddState(string name, params FsmStateAction[] actions)
     {
-        fsm.AddState(name, actions, this);
+        fsm.AddState(name, actions);
     }
 
     public void AddTransition(string fromState, string eventName, string toState)
@@ -69,12 +69,11 @@ namespace HutongGames.PlayMaker
 
         public FsmState ActiveState { get; private set; }
 
-        internal void AddState(string name, FsmStateAction[] actions, PlayMakerFSM owner)
+        internal void AddState(string name, FsmStateAction[] actions)
         {
             foreach (FsmStateAction action in actions)
             {
                 action.Fsm = this;
-                action.Owner = owner.gameObject;
             }
             states.Add(new FsmState(name, actions));
         }
@@ -163,7 +162,6 @@ namespace HutongGames.PlayMaker
     public abstract class FsmStateAction
     {
         public Fsm Fsm { get; internal set; }
-        public GameObject Owner { get; internal set; }
         public bool Finished { get; internal set; }
 
         public virtual void Reset() { }
