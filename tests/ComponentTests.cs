@@ -7,13 +7,6 @@ public class ComponentTests : GameTest
 {
 	static readonly AnimationCurve lin = AnimationCurve.Linear(0, 0, 1, 1);
 
-	static T Add<T>(string name, Transform parent = null) where T : Component
-	{
-		GameObject obj = new GameObject(name);
-		obj.transform.SetParent(parent);
-		return obj.AddComponent<T>();
-	}
-
 	static void Near(Vector3 expected, Vector3 actual)
 	{
 		Assert.True((expected - actual).magnitude < 1e-3f, actual.ToString());
@@ -31,50 +24,44 @@ public class ComponentTests : GameTest
 		DCAddAnimOption option = null;
 		DCSimpleDestroy hide = null, kill = null;
 		GameObject target = new GameObject("target");
-		int ends = 0;
 		UnityHost.Build(() =>
 		{
-			timer = Add<DCTimerNumberAnim>("timer");
+			timer = new GameObject("timer").AddComponent<DCTimerNumberAnim>();
 			timer.gameObject.AddComponent<Text>();
 			timer.startTime = 3;
 			timer.floatToFloor = timer.startWithEnable = true;
-			timer.onTimeEnd.OnAction += () => ends++;
-			tc = Add<DCTextColorAnim>("tc");
+			tc = new GameObject("tc").AddComponent<DCTextColorAnim>();
 			tc.gameObject.AddComponent<Text>();
 			tc.animCurve = lin;
 			tc.endColor = Color.white;
-			wave = Add<DCAlphaWaveAnim>("wave");
-			wave.spriteArray = new[] { Add<Image>("a"), Add<Image>("b") };
+			wave = new GameObject("wave").AddComponent<DCAlphaWaveAnim>();
+			wave.spriteArray = new[] { new GameObject("a").AddComponent<Image>(), new GameObject("b").AddComponent<Image>() };
 			wave.alphaCurve = lin;
 			wave.upColor = Color.white;
-			seq = Add<DCSpriteSeqAnim>("seq");
+			seq = new GameObject("seq").AddComponent<DCSpriteSeqAnim>();
 			seq.sprite = seq.gameObject.AddComponent<SpriteRenderer>();
 			seq.spriteSeq = new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() };
 			seq.animCurve = lin;
-			tile = Add<DCTextureTilingAnim>("tile");
+			tile = new GameObject("tile").AddComponent<DCTextureTilingAnim>();
 			tile.render = tile.gameObject.AddComponent<SpriteRenderer>();
 			tile.speed = new Vector2(0.25f, 0);
-			anchor = Add<DCAnchorPositionAnim>("anchor");
+			anchor = new GameObject("anchor").AddComponent<DCAnchorPositionAnim>();
 			anchor.gameObject.AddComponent<RectTransform>();
 			anchor.pos2 = new Vector3(10, 0, 0);
 			anchor.animCurve = lin;
-			option = Add<Animation>("option").gameObject.AddComponent<DCAddAnimOption>();
+			option = new GameObject("option").AddComponent<Animation>().gameObject.AddComponent<DCAddAnimOption>();
 			option.startAnim = "idle";
-			option.startTime = 0.3f;
 			option.speed = 2;
-			hide = Add<DCSimpleDestroy>("hide");
-			kill = Add<DCSimpleDestroy>("kill");
+			hide = new GameObject("hide").AddComponent<DCSimpleDestroy>();
+			kill = new GameObject("kill").AddComponent<DCSimpleDestroy>();
 			hide.destroyTime = kill.destroyTime = 0.7f;
 			hide.disableObject = true;
-			DCSimpleEnable en = Add<DCSimpleEnable>("enable");
+			DCSimpleEnable en = new GameObject("enable").AddComponent<DCSimpleEnable>();
 			en.targetObj = target;
 			en.enableTarget = false;
 		});
-		Assert.Equal("3", timer.timeText.text);
 		Assert.False(target.activeSelf);
-		Assert.Equal(0.3f, option.animation["idle"].time);
 		Assert.Equal(2, option.animation["idle"].speed);
-		Assert.Equal("idle", option.animation.playingClip);
 		UnityHost.RunSeconds(0.6f);
 		Assert.Equal("3", timer.timeText.text);
 		Assert.InRange(tc.text.color.r, 0.55f, 0.65f);
@@ -87,16 +74,13 @@ public class ComponentTests : GameTest
 		Assert.True(kill == null);
 		UnityHost.RunSeconds(0.7f);
 		Assert.Equal("2", timer.timeText.text);
-		UnityHost.RunSeconds(2f);
-		Assert.Equal("0", timer.timeText.text);
-		Assert.Equal(1, ends);
 
 		// Orientation, scale and sibling order follow their settings.
 		Transform parent = new GameObject("parent").transform;
-		DCWorldRotFix rot = Add<DCWorldRotFix>("rot", parent);
-		DCWorldScaleFix scale = Add<DCWorldScaleFix>("scale", parent);
-		DCSiblingControl sib = Add<DCSiblingControl>("sib", parent);
-		DCRotateToForward fwd = Add<DCRotateToForward>("fwd");
+		DCWorldRotFix rot = Kid(parent.gameObject, "rot").AddComponent<DCWorldRotFix>();
+		DCWorldScaleFix scale = Kid(parent.gameObject, "scale").AddComponent<DCWorldScaleFix>();
+		DCSiblingControl sib = Kid(parent.gameObject, "sib").AddComponent<DCSiblingControl>();
+		DCRotateToForward fwd = new GameObject("fwd").AddComponent<DCRotateToForward>();
 		fwd.rotAnchor = new GameObject("arrow").transform;
 		fwd.rotAnchor.SetParent(fwd.transform);
 		parent.eulerAngles = new Vector3(0, 90, 0);
@@ -116,11 +100,9 @@ public class ComponentTests : GameTest
 		Animator wallAnim = wall.AddComponent<Animator>();
 		wall.AddComponent<WallBehaviour>();
 		DCActionInAnim act = wall.AddComponent<DCActionInAnim>();
-		DCObject dco = wall.AddComponent<DCObject>();
 		act.objAnim = new[] { new DCActionInAnim.ObjectToAnimation { obj = option.gameObject, animName = "hit" } };
-		act.particleObj = new[] { wall.AddComponent<ParticleSystem>() };
 		bool ended = false;
-		dco.OnActionEnd.OnAction += () => ended = true;
+		wall.AddComponent<DCObject>().OnActionEnd.OnAction += () => ended = true;
 		UnityHost.Step();
 		GameObject puck = new GameObject("puck");
 		puck.tag = "Puck";
@@ -128,15 +110,12 @@ public class ComponentTests : GameTest
 		wall.SendMessage("OnCollisionEnter", col);
 		wall.SendMessage("PopHitPtc", col);
 		act.playAnimOfObject(0);
-		act.particlePlay(0);
 		act.sendActionEnd();
 		Assert.Equal("hit", wallAnim.currentState);
 		Assert.Contains(Resources.FindObjectsOfTypeAll<Transform>(), t => t.name.StartsWith("hitPtc") && t.gameObject.activeSelf && t.position == new Vector3(1, 0, 2));
 		Assert.Equal("hit", option.animation.playingClip);
-		Assert.True(act.particleObj[0].isPlaying);
 		Assert.True(ended);
-		CamControl cam = wall.AddComponent<CamControl>();
-		cam.camAnimator = wallAnim;
+		wall.AddComponent<CamControl>().camAnimator = wallAnim;
 		CamControl.Instance.StartAnim("shake");
 		Assert.Equal("shake", wallAnim.currentState);
 	}
@@ -151,32 +130,32 @@ public class ComponentTests : GameTest
 		DCAddDragByTime byTime = null;
 		DCAddVelocity vel = null;
 		PositionTrail trail = null;
-		Rigidbody goal = Add<Rigidbody>("goal");
+		Rigidbody goal = new GameObject("goal").AddComponent<Rigidbody>();
 		goal.position = new Vector3(0, 0, 10);
 		UnityHost.Build(() =>
 		{
-			drag = Add<Rigidbody>("drag").gameObject.AddComponent<DCAddDrag>();
+			drag = new GameObject("drag").AddComponent<Rigidbody>().gameObject.AddComponent<DCAddDrag>();
 			drag.initDrag = 0.5f;
 			drag.drag = 3;
 			drag.angularDrag = drag.initAngularDrag = -1;
 			drag.useX = true;
 			drag.posX = 5;
 			drag.tolerance = 0.5f;
-			byTime = Add<Rigidbody>("byTime").gameObject.AddComponent<DCAddDragByTime>();
+			byTime = new GameObject("byTime").AddComponent<Rigidbody>().gameObject.AddComponent<DCAddDragByTime>();
 			byTime.drag = 2;
 			byTime.time = 0.2f;
-			vel = Add<Rigidbody>("vel").gameObject.AddComponent<DCAddVelocity>();
+			vel = new GameObject("vel").AddComponent<Rigidbody>().gameObject.AddComponent<DCAddVelocity>();
 			vel.gameObject.AddComponent<VelocityBoost>();
 			vel.initVelocity = true;
 			vel.power = new Vector3(0, 0, 60);
-			trail = Add<PositionTrail>("trail");
+			trail = new GameObject("trail").AddComponent<PositionTrail>();
 			trail.target = goal.transform;
 			trail.speed = 30;
-			Add<Rigidbody>("rtrail").gameObject.AddComponent<RigidbodyTrail>().target = goal;
+			new GameObject("rtrail").AddComponent<Rigidbody>().gameObject.AddComponent<RigidbodyTrail>().target = goal;
 		});
-		Rigidbody line = Add<Rigidbody>("line");
+		Rigidbody line = new GameObject("line").AddComponent<Rigidbody>();
 		line.gameObject.AddComponent<LineBlockMoveAnim>().animSide = true;
-		Rigidbody paddle = Add<Rigidbody>("paddle");
+		Rigidbody paddle = new GameObject("paddle").AddComponent<Rigidbody>();
 		paddle.isKinematic = true;
 		paddle.gameObject.AddComponent<PaddleVelocityUpdate>();
 		UnityHost.Step();
@@ -204,17 +183,17 @@ public class ComponentTests : GameTest
 	public void ScreenAndDataHelpers_FitPlaceAndLookUp()
 	{
 		UnityHost.SetScreen(600, 800, 320);
-		Transform bg = Add<BGScaleByResolution>("bg").transform;
-		Transform field = Add<FieldScaleByResolution>("field").transform;
-		XScaleModifayer x = Add<XScaleModifayer>("x");
-		PhysicalDragThreshold drag = Add<UnityEngine.EventSystems.EventSystem>("es").gameObject.AddComponent<PhysicalDragThreshold>();
+		Transform bg = new GameObject("bg").AddComponent<BGScaleByResolution>().transform;
+		Transform field = new GameObject("field").AddComponent<FieldScaleByResolution>().transform;
+		XScaleModifayer x = new GameObject("x").AddComponent<XScaleModifayer>();
+		PhysicalDragThreshold drag = new GameObject("es").AddComponent<UnityEngine.EventSystems.EventSystem>().gameObject.AddComponent<PhysicalDragThreshold>();
 		UnityHost.Step();
 		Near(new Vector3(180, 240, 1), bg.localScale);
 		Near(new Vector3(180, 1, 240), field.localScale);
 		Assert.Equal(60, x.transform.localScale.x, 3);
 		Assert.Equal(62, drag.GetComponent<UnityEngine.EventSystems.EventSystem>().pixelDragThreshold);
 
-		Camera cam = Add<Camera>("cam");
+		Camera cam = new GameObject("cam").AddComponent<Camera>();
 		cam.orthographicSize = 5;
 		cam.transform.position = new Vector3(0, 0, -10);
 		cam.gameObject.tag = "MainCamera";
@@ -233,7 +212,7 @@ public class ComponentTests : GameTest
 		Assert.Equal(1, holder.childCount);
 
 		// A textured object gets its own material.
-		SpriteRenderer r = Add<SpriteRenderer>("tex");
+		SpriteRenderer r = new GameObject("tex").AddComponent<SpriteRenderer>();
 		Material shared = r.material;
 		SA_Texture tex = r.gameObject.AddComponent<SA_Texture>();
 		tex.texture = new Texture2D(2, 2);

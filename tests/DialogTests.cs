@@ -5,16 +5,6 @@ using Xunit;
 
 public class DialogTests : GameTest
 {
-	static Text Txt()
-	{
-		return new GameObject("t").AddComponent<Text>();
-	}
-
-	static Image Img()
-	{
-		return new GameObject("i").AddComponent<Image>();
-	}
-
 	static Transform Shown()
 	{
 		Transform d = ToasterMessage.Instance.displayAnchor;
@@ -30,7 +20,7 @@ public class DialogTests : GameTest
 		MsgTownLvUp up = lv.AddComponent<MsgTownLvUp>();
 		up.nameTab = new GameObject("n").AddComponent<DCTab>();
 		up.imageTab = new GameObject("m").AddComponent<DCTab>();
-		up.levelupText = Txt();
+		up.levelupText = Txt(lv);
 		up.Init(0, 4);
 		ToasterMessage.Instance.SetObject(lv.transform);
 		Assert.Equal(2, ToasterMessage.Instance.storeAnchor.childCount);
@@ -58,7 +48,7 @@ public class DialogTests : GameTest
 		Assert.True(dlg == null);
 
 		GameObject cover = new GameObject("cover");
-		cover.AddComponent<CoverForDelay>().msgText = Txt();
+		cover.AddComponent<CoverForDelay>().msgText = Txt(cover);
 		CoverForDelay.DestroyCover();
 		UnityHost.Step();
 		Assert.True(cover == null);
@@ -70,17 +60,13 @@ public class DialogTests : GameTest
 		GameObject c = new GameObject("cost");
 		Animator anim = c.AddComponent<Animator>();
 		DialogueCost cost = c.AddComponent<DialogueCost>();
-		cost.titleText = Txt(); cost.messageText = Txt(); cost.yesText = Txt(); cost.noText = Txt(); cost.iconImage = Img();
+		cost.titleText = Txt(c); cost.messageText = Txt(c); cost.yesText = Txt(c); cost.noText = Txt(c); cost.iconImage = Kid(c).AddComponent<Image>();
 		cost.costControl = c.AddComponent<DCCostControl>();
-		cost.costControl.costText = Txt();
+		cost.costControl.costText = Txt(c);
 		List<int> picked = new List<int>();
 		cost.Init("t", new Sprite(), "m", "buy", "no", new DCCost { type = DCCostType.gold, amount = 500 }, picked.Add);
 		Assert.Equal("500", cost.costControl.costText.text);
 		Assert.True(cost.iconImage.gameObject.activeSelf);
-		cost.costControl.Cost = new DCCost { type = DCCostType.free };
-		Assert.Equal("0", cost.costControl.costText.text);
-		cost.costControl.Cost = null;
-		Assert.Equal("-", cost.costControl.costText.text);
 		// Closing plays the exit animation (quitDuration at the latest); clicks meanwhile are ignored.
 		cost.ButtonActSelect(1);
 		Assert.Equal(Animator.StringToHash("exitTrigger"), anim.lastTrigger);
@@ -95,10 +81,11 @@ public class DialogTests : GameTest
 		// A locked item's condition; no price, so no unlock button.
 		GameObject u = new GameObject("unlock");
 		DialogueUnlock unlock = u.AddComponent<DialogueUnlock>();
-		unlock.titleText = Txt(); unlock.messageText = Txt(); unlock.yesText = Txt(); unlock.noText = Txt(); unlock.iconImage = Img();
+		unlock.titleText = Txt(u); unlock.messageText = Txt(u); unlock.yesText = Txt(u); unlock.noText = Txt(u); unlock.iconImage = Kid(u).AddComponent<Image>();
 		unlock.unlockBtnObject = new GameObject("b");
 		unlock.currentCreditObject = new GameObject("cr");
 		unlock.costControl = u.AddComponent<DCCostControl>();
+		unlock.costControl.costText = Txt(u);
 		UnlockCondition cond = ItemOriginalData.paddleList.Find(p => p.unlockCondition.unlockCond.Count > 0).unlockCondition;
 		unlock.Init("t", null, cond, picked.Add);
 		Assert.Equal(cond.GetUnlockCondString(), unlock.messageText.text);

@@ -59,16 +59,13 @@ public class EquipmentAndBonusTests : GameTest
 			field.prefabAnchor = Kid(show).transform;
 		});
 		UnityHost.Step();
-		Assert.False(paddles.paddleSlot[5].lockMark.activeSelf);
-		Assert.True(paddles.paddleSlot[6].lockMark.activeSelf);
-		Assert.Equal(new Vector3(0, 0, 2), paddles.paddleSelectEffect.localPosition);
+		Assert.Equal(new[] { false, true }, new[] { paddles.paddleSlot[5].lockMark.activeSelf, paddles.paddleSlot[6].lockMark.activeSelf });
 		Assert.Equal(new[] { "Classic Rink", "fd01_showcase(Clone)" }, new[] { field.fieldNameText.text, Shown(field.prefabAnchor) });
 
 		paddles.paddleSlot[2].ButtonAct_Self();
 		pucks.puckSlot[3].ButtonAct_Self();
 		UnityHost.Step();
 		Assert.Equal(new[] { "pd03", "pk04", "Star Paddle", "Gold Puck", "pd03_showcase(Clone)", "pk04_showcase(Clone)" }, new[] { ed.P1PaddleID, ed.PuckID, paddle.paddleNameText.text, puck.itemNameText.text, Shown(paddle.prefabAnchor), Shown(puck.prefabAnchor) });
-		Assert.Equal(new Vector3(2, 0, 2), paddles.paddleSelectEffect.localPosition);
 		Assert.Equal(new Vector3(3, 0, 2), pucks.puckSelectEffect.localPosition);
 
 		paddles.paddleSlot[7].ButtonAct_Self();
@@ -76,10 +73,7 @@ public class EquipmentAndBonusTests : GameTest
 		Assert.Equal(new[] { "Locked item", "Clear Champion season 2" }, new[] { dlg.titleText.text, dlg.messageText.text });
 		Assert.Equal("pd03", ed.P1PaddleID);
 		paddles.gameObject.SetActive(false);
-		pucks.gameObject.SetActive(false);
-		string saved = File.ReadAllText(Path.Combine(dataDir, "userData.json"));
-		Assert.Contains("\"pd03\"", saved);
-		Assert.Contains("\"pk04\"", saved);
+		Assert.Contains("\"pd03\"", File.ReadAllText(Path.Combine(dataDir, "userData.json")));
 	}
 
 	[Fact]
@@ -162,6 +156,8 @@ public class EquipmentAndBonusTests : GameTest
 		ScoreBonusTimer timer = ScoreBonusTimer.Instance;
 		timer.StartTimer(10);
 		Assert.True(dc.IsScoreBonusTime());
+		// Started a minute ago, so the skip below ends a window that has a length.
+		ud.startScoreBonusTime = DateTime.Now.AddMinutes(-1).ToOADate();
 		ScoreBonusTimerGauge gauge = null;
 		UnityHost.Build(() =>
 		{

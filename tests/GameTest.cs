@@ -80,9 +80,9 @@ public abstract class GameTest : IDisposable
 	/// <summary>
 	/// A child object, laid out as a scene's UI would hold it.
 	/// </summary>
-	protected static GameObject Kid(GameObject parent)
+	protected static GameObject Kid(GameObject parent, string name = "o")
 	{
-		GameObject obj = new GameObject("o");
+		GameObject obj = new GameObject(name);
 		obj.transform.SetParent(parent.transform, false);
 		return obj;
 	}

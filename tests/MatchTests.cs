@@ -15,16 +15,6 @@ public class MatchTests : GameTest
 		return new Touch(id, new Vector2(540 + x * 19.2f, 960 + z * 19.2f), phase);
 	}
 
-	internal static T Ui<T>(string name, GameObject parent = null) where T : Component
-	{
-		GameObject obj = new GameObject(name);
-		if (parent != null)
-		{
-			obj.transform.SetParent(parent.transform, false);
-		}
-		return obj.AddComponent<T>();
-	}
-
 	/// <summary>
 	/// The collision the physics engine sends receiver when other hits it with that contact normal.
 	/// </summary>
@@ -36,17 +26,17 @@ public class MatchTests : GameTest
 	static void Hud()
 	{
 		GameScene.Build();
-		ScoreUI score = Ui<ScoreUI>("score");
-		score.majorScoreText = majorText = Ui<Text>("major", score.gameObject);
-		score.minorScoreText = minorText = Ui<Text>("minor", score.gameObject);
-		TimeUI time = Ui<TimeUI>("time");
-		time.timeText = new[] { timeText = Ui<Text>("timeText", time.gameObject) };
+		ScoreUI score = new GameObject("score").AddComponent<ScoreUI>();
+		score.majorScoreText = majorText = Kid(score.gameObject, "major").AddComponent<Text>();
+		score.minorScoreText = minorText = Kid(score.gameObject, "minor").AddComponent<Text>();
+		TimeUI time = new GameObject("time").AddComponent<TimeUI>();
+		time.timeText = new[] { timeText = Kid(time.gameObject, "timeText").AddComponent<Text>() };
 		time.timeWarnEffect = warn = new GameObject("warn");
-		RoundNumUI round = Ui<RoundNumUI>("round");
-		round.roundNumText = roundText = Ui<Text>("roundText", round.gameObject);
+		RoundNumUI round = new GameObject("round").AddComponent<RoundNumUI>();
+		round.roundNumText = roundText = Kid(round.gameObject, "roundText").AddComponent<Text>();
 		round.gameObject.SetActive(false);
-		Ui<ScoreBonusMark>("bonus").scoreBonusMark = bonus = new GameObject("mark");
-		Ui<GameSimule>("simule");
+		new GameObject("bonus").AddComponent<ScoreBonusMark>().scoreBonusMark = bonus = new GameObject("mark");
+		new GameObject("simule").AddComponent<GameSimule>();
 	}
 
 	[Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Reflection;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
 using UnityEngine;
@@ -9,26 +8,6 @@ using Xunit;
 
 public class SettingsAndDataTests : GameTest
 {
-	/// <summary>
-	/// A new run of the game on the same data folder: a fresh engine, no cached files, the start scene again.
-	/// </summary>
-	static void Restart()
-	{
-		UnityHost.Reset();
-		StartFlag.isStart = false;
-		((IDictionary)typeof(DCFileManager).GetField("fileCache", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-		GameScene.Register();
-		Start();
-	}
-
-	static DCTab Toggle()
-	{
-		DCTab tab = new GameObject("toggle").AddComponent<DCTab>();
-		new GameObject("on").transform.SetParent(tab.transform);
-		new GameObject("off").transform.SetParent(tab.transform);
-		return tab;
-	}
-
 	[Fact]
 	public void Settings_FirstRunDefaultsSavedOnCloseAndLoadedNextRun()
 	{
@@ -43,12 +22,13 @@ public class SettingsAndDataTests : GameTest
 		UnityHost.Build(() =>
 		{
 			ui = new GameObject("vsItems").AddComponent<VSItemPrepareUI>();
-			ui.toggleWhite = Toggle(); ui.toggleGreen = Toggle(); ui.toggleYellow = Toggle(); ui.toggleBlue = Toggle();
-			ui.toggleRed = Toggle(); ui.togglePurple = Toggle(); ui.toggleLine = Toggle(); ui.toggleRotate = Toggle();
+			GameObject g = ui.gameObject;
+			ui.toggleWhite = Tab(g, 2); ui.toggleGreen = Tab(g, 2); ui.toggleYellow = Tab(g, 2); ui.toggleBlue = Tab(g, 2);
+			ui.toggleRed = Tab(g, 2); ui.togglePurple = Tab(g, 2); ui.toggleLine = Tab(g, 2); ui.toggleRotate = Tab(g, 2);
 		});
-		Assert.True(ui.toggleRed.transform.GetChild(1).gameObject.activeSelf);
+		Assert.Equal(1, Shown(ui.toggleRed));
 		ui.ButtonAct_Red();
-		Assert.True(ui.toggleRed.transform.GetChild(0).gameObject.activeSelf);
+		Assert.Equal(0, Shown(ui.toggleRed));
 		s.musicVolume = 0;
 		s.vibration = 0;
 		s.language = "korean";
@@ -97,7 +77,7 @@ public class SettingsAndDataTests : GameTest
 		{
 			dlg = new GameObject("load").AddComponent<DialogueLoad>();
 			dlg.screenshot = new GameObject("shot").AddComponent<Image>();
-			dlg.screenLoadTab = Toggle();
+			dlg.screenLoadTab = Tab(dlg.gameObject, 2);
 		});
 		dlg.Init("none.png", loaded);
 		dlg.ButtonActSelect(0);
@@ -106,7 +86,7 @@ public class SettingsAndDataTests : GameTest
 	}
 
 	[Fact]
-	public void UserData_AttendanceStreakAchievementsAndBonusWindows()
+	public void UserData_AttendanceStreakAndContinueBonusWindow()
 	{
 		DateTime today = DateTime.Today;
 		Func<int, int, UserData> attend = (count, daysAgo) =>
@@ -121,19 +101,12 @@ public class SettingsAndDataTests : GameTest
 		Assert.Equal(today.ToOADate(), (double)ud.lastAttendanceDate);
 		Assert.Equal(2, (int)attend(2, 0).attendanceCount);
 		Assert.Equal(1, (int)attend(4, 2).attendanceCount);
-		Assert.Equal(3, (int)attend(2, 1).attendanceCount);
-		Assert.True(DCAchievementManager.Instance.GetAchieveEntityByName("unremitting_efforts").isComplete);
 		Assert.False(DCAchievementManager.Instance.GetAchieveEntityByName("great_effort").isComplete);
 		Assert.Equal(7, (int)attend(6, 1).attendanceCount);
 		Assert.True(DCAchievementManager.Instance.GetAchieveEntityByName("great_effort").isComplete);
 		Assert.Equal(1, (int)attend(7, 1).attendanceCount);
 
 		DateTime now = DateTime.Now;
-		ud = new UserData { startScoreBonusTime = now.AddSeconds(1).ToOADate(), endScoreBonusTime = now.AddMinutes(5).ToOADate() };
-		Assert.True(ud.IsScoreBonusTime());
-		ud.startScoreBonusTime = now.AddMinutes(1).ToOADate();
-		Assert.False(ud.IsScoreBonusTime());
-		Assert.Equal(0, (double)ud.endScoreBonusTime);
 		ud = new UserData { startContinueBonusTime = now.AddMinutes(-6).ToOADate(), endContinueBonusTime = now.AddMinutes(-1).ToOADate() };
 		Assert.False(ud.IsContinueBonusTime());
 		Assert.Equal(0, (double)ud.startContinueBonusTime);

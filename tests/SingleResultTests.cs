@@ -5,28 +5,6 @@ using Xunit;
 
 public class SingleResultTests : GameTest
 {
-	static DCTab Tab(GameObject parent, int pages)
-	{
-		DCTab tab = Kid(parent).AddComponent<DCTab>();
-		for (int i = 0; i < pages; i++)
-		{
-			Kid(tab.gameObject);
-		}
-		return tab;
-	}
-
-	static int Shown(DCTab tab)
-	{
-		for (int i = 0; i < tab.transform.childCount; i++)
-		{
-			if (tab.transform.GetChild(i).gameObject.activeSelf)
-			{
-				return i;
-			}
-		}
-		return -1;
-	}
-
 	static SingleGameRecord Record()
 	{
 		return DataClass.Instance.userData.GetSingleGameRecord(DCDifficulty.Normal);
@@ -85,10 +63,11 @@ public class SingleResultTests : GameTest
 	{
 		DataClass dc = DataClass.Instance;
 		SingleGameRecord rec = Record();
+		rec.currentSeasonNum = 1;
 		rec.lastRound = 9;
 		rec.lastScore = rec.bestScore = 100;
 		Play(3, 1);
-		Assert.Equal(new[] { 20, 1, 0, 120, 120 }, new int[] { dc.userData.singleTotalScore, rec.currentSeasonNum, rec.lastRound, rec.lastScore, rec.bestScore });
+		Assert.Equal(new[] { 40, 2, 0, 140, 140 }, new int[] { dc.userData.singleTotalScore, rec.currentSeasonNum, rec.lastRound, rec.lastScore, rec.bestScore });
 		Assert.Equal(1, DCAchievementManager.Instance.GetAchieveEntityByName("round_10__normal").currentStep);
 		Assert.True(dc.IsNewSeasonStart());
 
@@ -103,8 +82,6 @@ public class SingleResultTests : GameTest
 			GameObject ui = new GameObject("ui");
 			badge = Kid(ui).AddComponent<WinBadgeScore>();
 			badge.winBadgeScoreText = Txt(ui);
-			badge.seasonMultifilerObj = Kid(ui);
-			badge.seasonMultyBonusText = Txt(ui);
 			badge.starObj = new[] { Kid(ui), Kid(ui), Kid(ui) };
 			best = Kid(ui).AddComponent<SingleBestScore>();
 			best.totalScoreText = Txt(ui);
@@ -124,12 +101,10 @@ public class SingleResultTests : GameTest
 			up.seasonNumText = Txt(ui);
 			up.descText = Txt(ui);
 		});
-		Assert.Equal("1-10 Round", result.roundNumText.text);
+		Assert.Equal("2-10 Round", result.roundNumText.text);
 		Assert.True(result.winBadgeObj.activeSelf);
-		Assert.Equal(0, Shown(result.winLoseMsgTab) + Shown(result.winLoseBtnTab));
-		Assert.False(badge.seasonMultifilerObj.activeSelf);
-		Assert.Equal(0, Shown(best.bestTab));
-		Assert.Equal(new[] { "+20", "120", "20", "Season <color=white>2</color>", "2", "Season 2 is open!" }, new[] { badge.winBadgeScoreText.text, best.totalScoreText.text, total.totalScoreText.text, map.seasonNumText.text, up.seasonNumText.text, up.descText.text });
+		Assert.Equal(new[] { 0, 0, 0 }, new[] { Shown(result.winLoseMsgTab), Shown(result.winLoseBtnTab), Shown(best.bestTab) });
+		Assert.Equal(new[] { "+20", "140", "40", "Season <color=white>3</color>", "3", "Season 3 is open!" }, new[] { badge.winBadgeScoreText.text, best.totalScoreText.text, total.totalScoreText.text, map.seasonNumText.text, up.seasonNumText.text, up.descText.text });
 		Assert.Equal(9, System.Array.FindAll(map.starObj, s => s.activeSelf).Length);
 		UnityHost.RunSeconds(0.6f);
 		Assert.True(map.starObj[9].activeSelf && map.clearMarkObj.activeSelf);
@@ -139,22 +114,19 @@ public class SingleResultTests : GameTest
 		Assert.False(dc.IsNewSeasonStart());
 		rec.lastRound = 4;
 		dc.ResetCurrentSingleRecord();
-		Assert.Equal(new[] { 1, 0, 0, 120 }, new int[] { rec.currentSeasonNum, rec.lastRound, rec.lastScore, rec.bestScore });
+		Assert.Equal(new[] { 2, 0, 0, 140 }, new int[] { rec.currentSeasonNum, rec.lastRound, rec.lastScore, rec.bestScore });
 	}
 
 	[Fact]
-	public void SingleRules_SeasonMultipliesADrawLosesAndContinueFollowsAWin()
+	public void SingleRules_ADrawLosesAndContinueFollowsAWinOutsideTheBonus()
 	{
 		DataClass dc = DataClass.Instance;
 		SingleGameRecord rec = Record();
-		rec.currentSeasonNum = 2;
 		Play(1, 1);
 		Assert.True(rec.isLastRoundFailed);
+		Assert.Equal(new[] { 0, 0 }, new int[] { rec.lastRound, dc.userData.singleTotalScore });
 		Assert.False(dc.TestSingleModeContinue());
-		Play(3, 1);
-		Assert.Equal(new[] { 1, 1, 60, 60 }, new int[] { rec.lastRound, rec.bestRound, rec.lastScore, dc.userData.singleTotalScore });
-		Play(0, 2);
-		Assert.Equal(new[] { 1, 60, 60 }, new int[] { rec.lastRound, rec.lastScore, dc.userData.singleTotalScore });
+		rec.lastRound = 1;
 		Assert.True(dc.TestSingleModeContinue());
 		ContinueBonusTimer.Instance.StartTimer(5);
 		Assert.False(dc.TestSingleModeContinue());

@@ -114,48 +114,19 @@ public class SocialTests : GameTest
 		UnityHost.Build(() =>
 		{
 			ui = new GameObject("rankDisplay").AddComponent<RecordUIControl>();
-			ui.nameTab = Tabs(ui, 2);
-			ui.socialTab = Tabs(ui, 5);
+			ui.nameTab = Tab(ui.gameObject, 2);
+			ui.socialTab = Tab(ui.gameObject, 5);
 			ui.rankEntity = new RecordEntity[5];
 			for (int i = 0; i < 5; i++)
 			{
-				RecordEntity r = ui.rankEntity[i] = Child<RecordEntity>(ui, "row");
-				r.rankText = Child<Text>(r, "rank");
-				r.nameText = Child<Text>(r, "name");
-				r.scoreText = Child<Text>(r, "score");
-				r.isPlayerMark = Child<Transform>(r, "mark").gameObject;
+				RecordEntity r = ui.rankEntity[i] = Kid(ui.gameObject, "row").AddComponent<RecordEntity>();
+				r.rankText = Txt(r.gameObject);
+				r.nameText = Txt(r.gameObject);
+				r.scoreText = Txt(r.gameObject);
+				r.isPlayerMark = Kid(r.gameObject, "mark");
 			}
 		});
 		return ui;
-	}
-
-	static DCTab Tabs(Component parent, int n)
-	{
-		DCTab tab = Child<DCTab>(parent, "tabs");
-		for (int i = 0; i < n; i++)
-		{
-			Child<Transform>(tab, "tab" + i);
-		}
-		return tab;
-	}
-
-	static T Child<T>(Component parent, string name) where T : Component
-	{
-		GameObject obj = new GameObject(name);
-		obj.transform.SetParent(parent.transform);
-		return obj.AddComponent<T>();
-	}
-
-	static int Shown(DCTab tab)
-	{
-		for (int i = 0; i < tab.transform.childCount; i++)
-		{
-			if (tab.transform.GetChild(i).gameObject.activeSelf)
-			{
-				return i;
-			}
-		}
-		return -1;
 	}
 
 	static string Row(RecordUIControl ui, int i)

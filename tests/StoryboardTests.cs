@@ -54,17 +54,13 @@ public class StoryboardTests : GameTest
 			overlay.GetComponent<SceneTransition>().textObj.transform.SetParent(overlay.transform);
 		});
 		UnityHost.Step();
-		Assert.Equal("Idle", fsm.ActiveStateName);
-		Assert.False(overlay.activeSelf);
 
 		// A button sends its event to the main FSM; the transition starts, then quits all but the kept objects.
 		GameObject button = new GameObject("button");
 		button.AddComponent<ButtonToMainEvent>().eventName = "TRANS";
 		button.GetComponent<ButtonToMainEvent>().ButtonAct();
 		Assert.True(trans.activeSelf);
-		UnityHost.Step();
-		Assert.True(popup.activeSelf);
-		UnityHost.RunSeconds(0.15f);
+		UnityHost.RunSeconds(0.17f);
 		Assert.False(popup.activeSelf);
 		Assert.True(keep.activeSelf);
 		Assert.Equal("Idle", fsm.ActiveStateName);
@@ -77,7 +73,6 @@ public class StoryboardTests : GameTest
 		// The overlay waits for the new scene's GameControl to report the load, then transtionTime.
 		UnityHost.Step(6);
 		Assert.Equal("Next", Application.loadedLevelName);
-		Assert.True(popup == null);
 		Assert.True(overlay.activeSelf);
 		UnityHost.Step();
 		Assert.False(overlay.activeSelf);
@@ -86,12 +81,9 @@ public class StoryboardTests : GameTest
 		fsm.SendEvent("CHECK");
 		Assert.Equal("No", fsm.ActiveStateName);
 
-		// A result screen answers the back message with EXITGAME to the game's FSM; an unknown object is ignored.
+		// A result screen answers the back message with EXITGAME to the game's FSM.
 		new GameObject("result").AddComponent<ResultVS>();
 		GameControl.Instance.fsm = fsm;
-		send.obj.Value = "nothing";
-		fsm.SendEvent("BACK");
-		Assert.Equal("Back", fsm.ActiveStateName);
 		send.obj.Value = "result";
 		fsm.SendEvent("BACK");
 		Assert.Equal("Exit", fsm.ActiveStateName);

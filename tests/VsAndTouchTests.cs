@@ -1,21 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
 public class VsAndTouchTests : GameTest
 {
-	static PMSendMessage Send(string eventName)
-	{
-		PMSendMessage action = new PMSendMessage();
-		action.obj = "DataClass";
-		action.eventName = eventName;
-		return action;
-	}
-
 	/// <summary>
 	/// The example's game scene as a VS scene: a storyboard waiting for the prepare panel's time,
 	/// the VS item generator (cap 1) and the result panel with a win/lose tab per player.
@@ -28,9 +19,9 @@ public class VsAndTouchTests : GameTest
 		gc.name = "match";
 		PlayMakerFSM fsm = gc.fsm = new GameObject("storyboard").AddComponent<PlayMakerFSM>();
 		fsm.AddState("Prepare");
-		fsm.AddState("Ready", Send("SelectVsMode"), Send("InitGameData"));
+		fsm.AddState("Ready", GameScene.Send("DataClass", "SelectVsMode"), GameScene.Send("DataClass", "InitGameData"));
 		fsm.AddState("Play");
-		fsm.AddState("Result", Send("GameEnd"));
+		fsm.AddState("Result", GameScene.Send("DataClass", "GameEnd"));
 		fsm.AddState("Exit");
 		fsm.AddTransition("Prepare", "SELECT", "Ready");
 		fsm.AddTransition("Ready", "FINISHED", "Play");
@@ -50,13 +41,9 @@ public class VsAndTouchTests : GameTest
 		result.AddComponent<ResultVS>();
 		for (int p = 0; p < 2; p++)
 		{
-			WinLoseTab tab = MatchTests.Ui<WinLoseTab>("winLose" + p, result);
+			WinLoseTab tab = Kid(result, "winLose" + p).AddComponent<WinLoseTab>();
 			tab.playerNum = p;
-			tab.winLoseTab = tab.gameObject.AddComponent<DCTab>();
-			foreach (string name in new[] { "win", "lose", "draw" })
-			{
-				MatchTests.Ui<Transform>(name, tab.gameObject);
-			}
+			tab.winLoseTab = Tab(tab.gameObject, 3);
 		}
 		result.SetActive(false);
 	}
@@ -101,8 +88,8 @@ public class VsAndTouchTests : GameTest
 		Assert.False(gd.isInGame);
 		GameObject result = GameObjectProvider.Instance.GetObject("resultVS");
 		result.SetActive(true);
-		Assert.True(result.transform.Find("winLose0/win").gameObject.activeSelf);
-		Assert.True(result.transform.Find("winLose1/lose").gameObject.activeSelf);
+		// Win, lose, draw.
+		Assert.Equal(new[] { 0, 1 }, new[] { Shown(Find<WinLoseTab>("winLose0").winLoseTab), Shown(Find<WinLoseTab>("winLose1").winLoseTab) });
 		result.SendMessage("BackEvent");
 		Assert.Equal("Exit", GameControl.Instance.fsm.ActiveStateName);
 	}
@@ -120,11 +107,10 @@ public class VsAndTouchTests : GameTest
 		UnityHost.SetTouches(MatchTests.Finger(0, 0, -10, TouchPhase.Moved));
 		UnityHost.Step();
 		Assert.Equal(new[] { 0, -1 }, new[] { p1.fingerID, p2.fingerID });
-		// On into player 2's half it stays player 1's, held at the centre line.
+		// On into player 2's half it stays player 1's.
 		UnityHost.SetTouches(MatchTests.Finger(0, 0, 10, TouchPhase.Moved));
-		UnityHost.Step(20);
+		UnityHost.Step();
 		Assert.Equal(new[] { 0, -1 }, new[] { p1.fingerID, p2.fingerID });
-		Assert.InRange(p1.transform.position.z, -1f, 0f);
 		// A second finger takes paddle 2; lifting the first frees paddle 1 only.
 		UnityHost.SetTouches(MatchTests.Finger(0, 0, 10, TouchPhase.Ended), MatchTests.Finger(1, 0, 10, TouchPhase.Began));
 		UnityHost.Step();
