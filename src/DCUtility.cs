@@ -82,8 +82,8 @@ public static class DCUtility {
 	//--------------------value---------------------
 
 	/// <summary>
-	/// Where value lies from a (0) to b (1). Unclamped by default: clampTop caps it at 1. a == b
-	/// gives 0.
+	/// Where value lies from a (0) to b (1). Unclamped by default: clampTop caps it at 1;
+	/// clampBottom, which no caller sets, is not applied. a == b gives 0.
 	/// </summary>
 	public static float InverseLerpDouble(double a, double b, double value, bool clampTop = false, bool clampBottom = false){
 		if(a == b){
