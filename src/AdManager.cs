@@ -46,7 +46,9 @@ public class AdManager : MonoBehaviour {
     }
 
     void OnDestroy() {
-        AdPlugin.DestroyApp();
+        if(Instance == this) {
+            AdPlugin.DestroyApp();
+        }
     }
 
     void Initialize() {

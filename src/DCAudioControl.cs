@@ -25,8 +25,6 @@ public class DCAudioControl : DCObject {
 	public Stat stat;
 	
 	void Start(){
-		stat = Stat.ready;
-
 		if(!isStart){
 			stat = Stat.ready;
 			isStart = true;
@@ -126,9 +124,16 @@ public class DCAudioControl : DCObject {
 		stat = Stat.ready;
 
 		if(endWithSoundOver){
-			// With endWithSoundOver, the object is destroyed once the sound has ended.
-			Destroy(gameObject);
+			// With endWithSoundOver, the object is released once the sound has ended.
+			releaseObject();
 		}
+	}
+
+	/// <summary>
+	/// Destroys the object; a pooled control returns it to its pool instead.
+	/// </summary>
+	protected virtual void releaseObject(){
+		Destroy(gameObject);
 	}
 	
 	IEnumerator waitForSoundStop(){

@@ -11,4 +11,8 @@ public class DCAudioControlPoolSpawner : DCAudioControl {
 		PoolManagerUtility.Despawn("audio",transform,false);
 	}
 
+	protected override void releaseObject(){
+		PoolManagerUtility.Despawn("audio",transform,false);
+	}
+
 }

@@ -74,7 +74,7 @@ public class DCTimerNumberAnim : MonoBehaviour {
 				// Moves stop back by the overshoot so getCurrentTime returns exactly finalTime
 				// afterwards. For example, counting down to 0 and reading -0.02 moves stop back
 				// 0.02 s.
-				stop -= rest;
+				stop += rest;
 				
 				val = finalTime;
 				

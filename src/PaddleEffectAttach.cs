@@ -14,6 +14,7 @@ public class PaddleEffectAttach : MonoBehaviour
     private Transform myTrans;
     void OnEnable()
     {
+        myTrans = transform;
         // Subscribe and unsubscribe are both skipped before start, so the handler stays balanced.
         if (!StartFlag.isStart){
             return;
@@ -25,7 +26,6 @@ public class PaddleEffectAttach : MonoBehaviour
         freezeEffect.gameObject.SetActive(false);
         isEnlargerFlag = false;
         transform.localScale = defaultSize;
-        myTrans = transform;
     }
     void OnDisable()
     {

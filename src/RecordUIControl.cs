@@ -143,7 +143,7 @@ public class RecordUIControl : DCAnimateClose
     }
 
     /// <summary>
-    /// Tab 3 is selected after UploadScore on every path, so it replaces the tab UploadScore chose.
+    /// Tab 3 is selected only when the login failed; after a login UploadScore picks the tab.
     /// </summary>
     void LoginReceiveInLoading(bool isLogin)
     {
@@ -151,7 +151,10 @@ public class RecordUIControl : DCAnimateClose
         {
             UploadScore();
         }
-		socialTab.TabSelect(3);
+        else
+        {
+			socialTab.TabSelect(3);
+        }
     }
 
     public void ButtonToLeaderboard()

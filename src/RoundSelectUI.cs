@@ -218,6 +218,7 @@ public class RoundSelectUI : MonoBehaviour
 	public void DragEnd(Vector2 pos) {
 
 		if(!isDrag) return;
+		isDrag = false;
 		deltaX = 0f;
 
 		// A page turns only when a neighbour exists; otherwise the tween snaps back to 0. Moving

@@ -36,6 +36,9 @@ public class ScoreBonusTimerGauge : MonoBehaviour
 
     void OnDisable()
     {
+        if(ScoreBonusTimer.Instance == null)
+            return;
+
         // Mirrors OnEnable so a disabled gauge receives no timer callbacks.
         ScoreBonusTimer.Instance.OnTimerStart.OnAction -= TimerStart;
         ScoreBonusTimer.Instance.OnTimerUpdate.OnAction -= TimerUpdate;

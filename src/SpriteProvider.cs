@@ -5,7 +5,7 @@ public class SpriteProvider : MonoBehaviour {
 
 	public static SpriteProvider Instance;
 	public Sprite[] preparedSprite;
-	private Dictionary<string, Sprite> spriteStock;
+	private Dictionary<string, Sprite> spriteStock = new Dictionary<string, Sprite>();
 
 	/// <summary>
 	/// Keeps the first instance; any later one destroys its own GameObject.

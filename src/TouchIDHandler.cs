@@ -81,7 +81,7 @@ public class TouchIDHandler : MonoBehaviour
         inputPos.z = 100f;
         OnTouchMove.doAction(Input.touches[i].fingerId, camUI.ScreenToWorldPoint( inputPos ) );
       }
-      else if (Input.touches[i].phase == TouchPhase.Ended)
+      else if (Input.touches[i].phase == TouchPhase.Ended || Input.touches[i].phase == TouchPhase.Canceled)
       {
         Vector3 inputPos = Input.touches[i].position;
         inputPos.z = 100f;

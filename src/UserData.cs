@@ -130,6 +130,11 @@ public class UserData {
             {
                 lastAttendanceDate = DateTime.Today.ToOADate();
 
+                for (int idx = 0; idx < attRewardGetTable.Length; idx++)
+                {
+                    attRewardGetTable[idx] = false;
+                }
+
                 attRewardGetTable[0] = true;
 
                 attendanceCount = 1;

@@ -114,6 +114,9 @@ public class ChampionTests : GameTest
 		d.OnTouchBegin.doAction(Vector2.zero);
 		d.OnTouchMove.doAction(new Vector2(2, 0));
 		d.OnTouchEnd.doAction(new Vector2(2, 0));
+		// A drag while the page still turns is ignored.
+		d.OnTouchBegin.doAction(Vector2.zero);
+		d.OnTouchMove.doAction(new Vector2(-2, 0));
 		UnityHost.RunSeconds(0.5f);
 		Assert.Equal(0, Dot(rs));
 		Assert.Equal(new[] { "1", "300" }, new[] { rs.roundSlot[0].roundNumText[0].text, rs.roundSlot[0].scoreText.text });

@@ -99,6 +99,9 @@ public class SettingsAndDataTests : GameTest
 		Assert.Equal(2, (int)ud.attendanceCount);
 		Assert.True(ud.attRewardGetTable[1]);
 		Assert.Equal(today.ToOADate(), (double)ud.lastAttendanceDate);
+		ud.lastAttendanceDate = today.AddDays(-2).ToOADate();
+		ud.UpdateAttendance();
+		Assert.False(ud.attRewardGetTable[1]);
 		Assert.Equal(2, (int)attend(2, 0).attendanceCount);
 		Assert.Equal(1, (int)attend(4, 2).attendanceCount);
 		Assert.False(DCAchievementManager.Instance.GetAchieveEntityByName("great_effort").isComplete);

@@ -95,7 +95,9 @@ public class SocialTests : GameTest
 		ui.UploadScore();
 		Assert.Equal(3, Shown(ui.socialTab));
 		ui.ButtonActToLogin();
-		UnityHost.Step(3);
+		UnityHost.Step();
+		Assert.Equal(2, Shown(ui.socialTab));
+		UnityHost.Step(2);
 		Assert.Equal(0, Shown(ui.socialTab));
 		Assert.Equal("1 Player 0", Row(ui, 0));
 		Assert.False(ui.rankEntity[1].gameObject.activeSelf);

@@ -74,6 +74,19 @@ public class SoundTests : GameTest
 		UnityHost.Step();
 		t.GetComponent<DCAudioControlPoolSpawner>().Startup();
 		Assert.True(t.GetComponent<AudioSource>().isPlaying);
+
+		// One started before its first frame still stops on Quit, and goes back to the pool too.
+		Transform u = PoolManagerUtility.Spawn("audio", prefab, Vector3.zero, Quaternion.identity);
+		DCAudioControlPoolSpawner control = u.GetComponent<DCAudioControlPoolSpawner>();
+		control.init();
+		control.Startup();
+		UnityHost.Step();
+		control.Quit();
+		UnityHost.Step();
+		Assert.False(u.GetComponent<AudioSource>().isPlaying);
+		Assert.False(u == null);
+		Assert.False(u.gameObject.activeSelf);
+
 		UnityHost.RunSeconds(0.35f);
 		Assert.False(t == null);
 		Assert.False(t.gameObject.activeSelf);

@@ -41,6 +41,7 @@ public class StartupBeforeStartTests : GameTest
 			early.AddComponent<AdManager>();
 			early.AddComponent<BillingManager>();
 			early.AddComponent<JumpTo0Scene>();
+			new GameObject("paddle").AddComponent<PaddleEffectAttach>();
 		});
 		Assert.True(DataClass.Instance == null && SettingData.Instance == null && AudioProvider.Instance == null);
 		Assert.True(AdManager.Instance == null && BillingManager.Instance == null);
