@@ -221,8 +221,7 @@ public class AdManager : MonoBehaviour {
     void DataParser(string data) {
         try {
             var parser = new System.Net.Json.JsonTextParser();
-            var obj = parser.Parse(data);
-            var jsonObj = (System.Net.Json.JsonObjectCollection)obj;
+            var jsonObj = (System.Net.Json.JsonObjectCollection)parser.Parse(data);
             var AppInfoKeys = (System.Net.Json.JsonArrayCollection)jsonObj["ads"];
             var item = (System.Net.Json.JsonObjectCollection)AppInfoKeys[0];
             this.item = new NativeItem();

@@ -41,8 +41,7 @@ public class AdTestButton : MonoBehaviour {
         rect.y = rect.y + rect.height + 10;
 
         if (GUI.Button(rect, "read UnityAd")) {
-            bool b = UnityAdsHelper.isReady("reward");
-            Debug.Log(b);
+            Debug.Log(UnityAdsHelper.isReady("reward"));
         }
         rect.y = rect.y + rect.height + 10;
 
@@ -55,7 +54,7 @@ public class AdTestButton : MonoBehaviour {
 
         if (GUI.Button(rect, "show UnityAd")) {
 			GameObject adObject = PrefabProvider.Instance.InstancePrefab("adPage", null, "UIAnchor");
-            NativeADManager adMgr = adObject.GetComponent<NativeADManager>();
+            adObject.GetComponent<NativeADManager>();
         }
         rect.y = rect.y + rect.height + 10;
         GUI.Label(rect, "isShowBannerType : " + AdManager.Instance.isShowBanner);
@@ -83,8 +82,7 @@ public class AdTestButton : MonoBehaviour {
         string strResponse=jsonMsg.ToString();
         Debug.Log("strResponse:"+strResponse);
         System.Net.Json.JsonTextParser parser = new System.Net.Json.JsonTextParser();
-        System.Net.Json.JsonObject obj = parser.Parse(strResponse);
-        System.Net.Json.JsonObjectCollection jsonObj = (System.Net.Json.JsonObjectCollection)obj;
+        System.Net.Json.JsonObjectCollection jsonObj = (System.Net.Json.JsonObjectCollection)parser.Parse(strResponse);
         System.Net.Json.JsonArrayCollection AppInfoKeys = (System.Net.Json.JsonArrayCollection)jsonObj["ads"];
 
         for (int i = 0; i < AppInfoKeys.Count; i++){

@@ -16,8 +16,7 @@ public class BackEventAct : MonoBehaviour {
         {
             // GetFSM must find the name, otherwise SendEvent is called on its result without a
             // check.
-            PlayMakerFSM fsm = GameObjectProvider.Instance.GetFSM(fsmObjName);
-            fsm.SendEvent(eventName);
+            GameObjectProvider.Instance.GetFSM(fsmObjName).SendEvent(eventName);
         }
 
         if (fsmObj != null)

@@ -9,7 +9,6 @@ public class ButtonToMainEvent : DCButtonToAction {
 	/// </summary>
 	public override void ButtonAct ()
 	{
-		PlayMakerFSM fsm = GameControl.Instance.fsm;
-		fsm.SendEvent (eventName);
+		GameControl.Instance.fsm.SendEvent (eventName);
 	}
 }

@@ -15,8 +15,6 @@ public class DCSpriteSeqAnim : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float diffTime = Time.time - startTime;
-		
 		float timeDelta = animCurve.Evaluate(Time.time - startTime);
 
 		// The curve output is used as a 0 to 1 fraction of the sequence: with 4 sprites, 0.6 picks
