@@ -19,7 +19,7 @@ public class BGScaleByResolution : MonoBehaviour {
 
     void Awake()
     {
-        ratio = (float)canvasX / (float)canvasY;
+        ratio = (float)canvasX / canvasY;
         inverseRatio = 1f / ratio;
         myTrans = transform;
         oldRatio = 0;
@@ -28,25 +28,25 @@ public class BGScaleByResolution : MonoBehaviour {
     void Update()
     {
         // Screen aspect is width over height; the 480x800 default gives 0.6.
-        canvasRatio = (float)Screen.width / (float)Screen.height;
+        canvasRatio = (float)Screen.width / Screen.height;
         if (oldRatio == canvasRatio)
             return;
 
         // Values are filled in again here because Awake may not have run in edit mode.
-        if (ratio == 0) ratio = (float)canvasX / (float)canvasY;
+        if (ratio == 0) ratio = (float)canvasX / canvasY;
         if (myTrans == null) myTrans = transform;
 
         inverseCanvasRatio = 1f / canvasRatio;
         // Wider screens stretch X only: at aspect 0.75, X = 480 * 0.75 * 0.3 / 0.6 = 180 and Y =
         // 240.
         if (canvasRatio > ratio)
-            myTrans.localScale = new Vector3((float)canvasX * canvasRatio * defaultScale / ratio, (float)canvasY * defaultScale, 1f);
+            myTrans.localScale = new Vector3(canvasX * canvasRatio * defaultScale / ratio, canvasY * defaultScale, 1f);
 
         else if (canvasRatio < ratio)
         {
             // Narrower screens scale both axes and keep the screen aspect, with Y = X /
             // canvasRatio.
-            x = (((float)canvasX * canvasRatio * defaultScale) + (inverseCanvasRatio - inverseRatio) * 0.5f) / ratio;
+            x = ((canvasX * canvasRatio * defaultScale) + (inverseCanvasRatio - inverseRatio) * 0.5f) / ratio;
             myTrans.localScale = new Vector3(x, x * inverseCanvasRatio, 1f);
         }
         else myTrans.localScale = new Vector3(canvasX * defaultScale, canvasY * defaultScale, 1);

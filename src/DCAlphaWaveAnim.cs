@@ -32,7 +32,7 @@ public class DCAlphaWaveAnim : MonoBehaviour {
 			for (int i = 0; i < spriteArray.Length; i++) {
 				// Each image is offset by i / n along the curve, so with 4 images the offsets are
 				// 0, 0.25, 0.5 and 0.75 plus elapsed time times animSpeed.
-				spriteArray[i].color = Color.Lerp(downColor, upColor , alphaCurve.Evaluate((float)i / (float)spriteArray.Length + interpolate));
+				spriteArray[i].color = Color.Lerp(downColor, upColor , alphaCurve.Evaluate((float)i / spriteArray.Length + interpolate));
 			}
 
 		}
