@@ -222,8 +222,8 @@ public class AdManager : MonoBehaviour {
         try {
             var parser = new System.Net.Json.JsonTextParser();
             var jsonObj = (System.Net.Json.JsonObjectCollection)parser.Parse(data);
-            var AppInfoKeys = (System.Net.Json.JsonArrayCollection)jsonObj["ads"];
-            var item = (System.Net.Json.JsonObjectCollection)AppInfoKeys[0];
+            var ads = (System.Net.Json.JsonArrayCollection)jsonObj["ads"];
+            var item = (System.Net.Json.JsonObjectCollection)ads[0];
             this.item = new NativeItem();
             this.item.title = (string)item["title"].GetValue();
             this.item.subtitle = (string)item["subtitle"].GetValue();

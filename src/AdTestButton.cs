@@ -83,10 +83,10 @@ public class AdTestButton : MonoBehaviour {
         Debug.Log("strResponse:"+strResponse);
         System.Net.Json.JsonTextParser parser = new System.Net.Json.JsonTextParser();
         System.Net.Json.JsonObjectCollection jsonObj = (System.Net.Json.JsonObjectCollection)parser.Parse(strResponse);
-        System.Net.Json.JsonArrayCollection AppInfoKeys = (System.Net.Json.JsonArrayCollection)jsonObj["ads"];
+        System.Net.Json.JsonArrayCollection ads = (System.Net.Json.JsonArrayCollection)jsonObj["ads"];
 
-        for (int i = 0; i < AppInfoKeys.Count; i++){
-            System.Net.Json.JsonObjectCollection item = (System.Net.Json.JsonObjectCollection)AppInfoKeys[i];
+        for (int i = 0; i < ads.Count; i++){
+            System.Net.Json.JsonObjectCollection item = (System.Net.Json.JsonObjectCollection)ads[i];
             Debug.Log("first : " + item["first"].GetValue());  
         }
     }

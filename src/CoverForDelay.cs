@@ -15,12 +15,12 @@ public class CoverForDelay : MonoBehaviour
     /// </summary>
     public static void DestroyCover()
     {
-        CoverForDelay[] instance = FindObjectsOfType<CoverForDelay>();
-        if (instance != null)
+        CoverForDelay[] covers = FindObjectsOfType<CoverForDelay>();
+        if (covers != null)
         {
-            for (int i = 0; i < instance.Length; ++i)
+            for (int i = 0; i < covers.Length; ++i)
             {
-                Destroy(instance[i].gameObject);
+                Destroy(covers[i].gameObject);
             }
         }
     }

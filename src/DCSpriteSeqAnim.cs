@@ -15,11 +15,11 @@ public class DCSpriteSeqAnim : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float timeDelta = animCurve.Evaluate(Time.time - startTime);
+		float progress = animCurve.Evaluate(Time.time - startTime);
 
 		// The curve output is used as a 0 to 1 fraction of the sequence: with 4 sprites, 0.6 picks
 		// index 2. Values out of range clamp to the first or last sprite.
-		sprite.sprite = spriteSeq[Mathf.Clamp(Mathf.FloorToInt(timeDelta * spriteSeq.Length),0,spriteSeq.Length-1)];
+		sprite.sprite = spriteSeq[Mathf.Clamp(Mathf.FloorToInt(progress * spriteSeq.Length),0,spriteSeq.Length-1)];
 	}
 
 }

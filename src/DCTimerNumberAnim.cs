@@ -57,8 +57,8 @@ public class DCTimerNumberAnim : MonoBehaviour {
 		}
 		// Paused time is taken off twice over: once for finished pauses through pauseDuration, and
 		// once for the pause still in progress.
-		float gap2 = Time.time - start - pauseDuration - ((pause)? Time.time - pauseStart : 0);
-		return  (startTime > finalTime) ?  startTime - gap2 : startTime + gap2;
+		float runningGap = Time.time - start - pauseDuration - ((pause)? Time.time - pauseStart : 0);
+		return  (startTime > finalTime) ?  startTime - runningGap : startTime + runningGap;
 	}
 	
 	void updateLable(){
@@ -84,12 +84,12 @@ public class DCTimerNumberAnim : MonoBehaviour {
 		}
 		else if(startTime < finalTime && stop == 0)
 		{
-			float rest2 = val - finalTime;
+			float rest = val - finalTime;
 			
-			if(rest2 >= 0)
+			if(rest >= 0)
 			{
 				stopTimer();
-				stop -= rest2;
+				stop -= rest;
 				
 				val = finalTime;
 				
