@@ -67,10 +67,10 @@ public class DCUIDrag : MonoBehaviour
                 ray = camUI.ScreenPointToRay(Input.mousePosition);
                 // RaycastAll rather than a single raycast, so other colliders on touchLayer in
                 // front of this object do not block it.
-                RaycastHit[] ldPhit = Physics.RaycastAll(ray, 10000, touchLayer);
-                for (int i = 0; i < ldPhit.Length; i++)
+                RaycastHit[] rayHits = Physics.RaycastAll(ray, 10000, touchLayer);
+                for (int i = 0; i < rayHits.Length; i++)
                 {
-                    if (ldPhit[i].transform == myTrans)
+                    if (rayHits[i].transform == myTrans)
                     {
                         touchStart = true;
                         // The Vector3 from ScreenToWorldPoint is passed as a Vector2, so its z is
@@ -101,11 +101,11 @@ public class DCUIDrag : MonoBehaviour
                     if (allowUIOverlap == true || !EventSystem.current.IsPointerOverGameObject(Input.touches[0].fingerId))
                     {
                         ray = camUI.ScreenPointToRay(Input.touches[0].position);
-                        RaycastHit[] ldPhit = Physics.RaycastAll(ray, 10000, touchLayer);
+                        RaycastHit[] rayHits = Physics.RaycastAll(ray, 10000, touchLayer);
 
-                        for (int i = 0; i < ldPhit.Length; i++)
+                        for (int i = 0; i < rayHits.Length; i++)
                         {
-                            if (ldPhit[i].transform == myTrans)
+                            if (rayHits[i].transform == myTrans)
                             {
                                 touchStart = true;
                                 OnTouchBegin.doAction(camUI.ScreenToWorldPoint(Input.touches[0].position));

@@ -62,10 +62,10 @@ public class DCUIDragPers : MonoBehaviour
 				}
 				
 				ray = camUI.ScreenPointToRay(Input.mousePosition);
-				RaycastHit[] ldPhit = Physics.RaycastAll(ray, 10000, touchLayer);
-				for (int i = 0; i < ldPhit.Length; i++)
+				RaycastHit[] rayHits = Physics.RaycastAll(ray, 10000, touchLayer);
+				for (int i = 0; i < rayHits.Length; i++)
 				{
-					if (ldPhit[i].transform == myTrans)
+					if (rayHits[i].transform == myTrans)
 					{
 						touchStart = true;
 						OnTouchBegin.doAction(camUI.ScreenToViewportPoint(Input.mousePosition));
@@ -94,11 +94,11 @@ public class DCUIDragPers : MonoBehaviour
 					if (allowUIOverlap == true || !EventSystem.current.IsPointerOverGameObject(Input.touches[0].fingerId))
 					{
 						ray = camUI.ScreenPointToRay(Input.touches[0].position);
-						RaycastHit[] ldPhit = Physics.RaycastAll(ray, 10000, touchLayer);
+						RaycastHit[] rayHits = Physics.RaycastAll(ray, 10000, touchLayer);
 						
-						for (int i = 0; i < ldPhit.Length; i++)
+						for (int i = 0; i < rayHits.Length; i++)
 						{
-							if (ldPhit[i].transform == myTrans)
+							if (rayHits[i].transform == myTrans)
 							{
 								touchStart = true;
 								OnTouchBegin.doAction(camUI.ScreenToViewportPoint(Input.touches[0].position));
