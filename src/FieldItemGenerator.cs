@@ -84,24 +84,24 @@ public class FieldItemGenerator : MonoBehaviour {
         var t6 = horAnimBlockGenCurve.Evaluate(roundNum);
         var t7 = rotateBlockGenCurve.Evaluate(roundNum);
         var sum = t0 + t1 + t2 + t3 + t4 + t5 + t6 + t7 + noItemWeight;
-        float curString = UnityEngine.Random.Range(0.0f, sum);
-        if( curString <= t0)
+        float draw = UnityEngine.Random.Range(0.0f, sum);
+        if( draw <= t0)
         {
             return 1;
         }
-        else if (curString <= t0 + t1)
+        else if (draw <= t0 + t1)
         {
             return 2;
         }
-        else if (curString <= t0 + t1 + t2)
+        else if (draw <= t0 + t1 + t2)
         {
             return 3;
         }
-        else if (curString <= t0 + t1 + t2 + t3)
+        else if (draw <= t0 + t1 + t2 + t3)
         {
             return 4;
         }
-        else if (curString <= t0 + t1 + t2 + t3 + t4)
+        else if (draw <= t0 + t1 + t2 + t3 + t4)
         {
             // Only one double-puck block may be on the field, so a repeat draw becomes a normal
             // block.
@@ -114,15 +114,15 @@ public class FieldItemGenerator : MonoBehaviour {
                 return 5;
             }
         }
-        else if (curString <= t0 + t1 + t2 + t3 + t4 + t5)
+        else if (draw <= t0 + t1 + t2 + t3 + t4 + t5)
         {
             return 6;
         }
-        else if (curString <= t0 + t1 + t2 + t3 + t4 + t5 + t6)
+        else if (draw <= t0 + t1 + t2 + t3 + t4 + t5 + t6)
         {
             return 7;
         }
-        else if (curString <= t0 + t1 + t2 + t3 + t4 + t5 + t6 + t7)
+        else if (draw <= t0 + t1 + t2 + t3 + t4 + t5 + t6 + t7)
         {
             return 8;
         }
@@ -233,17 +233,17 @@ public class FieldItemGenerator : MonoBehaviour {
             // The spawn timer is kept reset while waiting, so no second spawn starts during the
             // wait.
             updateTimer = updateInterval;
-            bool isCheck = false;
+            bool isPuckNear = false;
             for (int i = 0; i < GameControl.Instance.puckList.Count; ++i)
             {
-                var getPos = GameControl.Instance.puckList[i].transform.position;
-                if (Vector3.Distance(getPos, pos) < 10.0f)
+                var puckPos = GameControl.Instance.puckList[i].transform.position;
+                if (Vector3.Distance(puckPos, pos) < 10.0f)
                 {
-                    isCheck = true;
+                    isPuckNear = true;
                     break;
                 }
             }
-            if (!isCheck)
+            if (!isPuckNear)
                 break;
             yield return null;
         }

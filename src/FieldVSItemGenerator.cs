@@ -34,24 +34,24 @@ public class FieldVSItemGenerator : FieldItemGenerator
         var t6 = SettingData.Instance.vsUseLine;
         var t7 = SettingData.Instance.vsUseRotate;
         var sum = t0 + t1 + t2 + t3 + t4 + t5 + t6 + t7 + noItemWeight;
-        float curString = UnityEngine.Random.Range(0.0f, sum);
-        if( curString <= t0)
+        float draw = UnityEngine.Random.Range(0.0f, sum);
+        if( draw <= t0)
         {
             return 1;
         }
-        else if (curString <= t0 + t1)
+        else if (draw <= t0 + t1)
         {
             return 2;
         }
-        else if (curString <= t0 + t1 + t2)
+        else if (draw <= t0 + t1 + t2)
         {
             return 3;
         }
-        else if (curString <= t0 + t1 + t2 + t3)
+        else if (draw <= t0 + t1 + t2 + t3)
         {
             return 4;
         }
-        else if (curString <= t0 + t1 + t2 + t3 + t4)
+        else if (draw <= t0 + t1 + t2 + t3 + t4)
         {
             // Here a repeat double-puck draw gives no spawn, not a normal block.
             if (GetCountFromItemType(FieldItemEffectType.AddPuck) > 0)
@@ -63,15 +63,15 @@ public class FieldVSItemGenerator : FieldItemGenerator
                 return 5;
             }
         }
-        else if (curString <= t0 + t1 + t2 + t3 + t4 + t5)
+        else if (draw <= t0 + t1 + t2 + t3 + t4 + t5)
         {
             return 6;
         }
-        else if (curString <= t0 + t1 + t2 + t3 + t4 + t5 + t6)
+        else if (draw <= t0 + t1 + t2 + t3 + t4 + t5 + t6)
         {
             return 7;
         }
-        else if (curString <= t0 + t1 + t2 + t3 + t4 + t5 + t6 + t7)
+        else if (draw <= t0 + t1 + t2 + t3 + t4 + t5 + t6 + t7)
         {
             return 8;
         }
