@@ -62,8 +62,6 @@ public class DataClass : MonoBehaviour
     /// </summary>
     public void GameEnd()
     {
-        UserData userData = Instance.userData;
-
         switch (gameData.currentGameMode)
         {
             case DCGameMode.Single:

@@ -82,12 +82,8 @@ public class DialogueLoad : DCAnimateClose
         WWW www = new WWW(url);
         yield return www;
 
-        Sprite spr = new Sprite();
-
         // The sprite uses 48 pixels per unit with a bottom-left pivot.
-        spr = Sprite.Create(  www.texture , new Rect( 0, 0 , www.texture.width , www.texture.height ) , new Vector2(0,0) , 48f );
-
-        screenshot.sprite = spr;
+        screenshot.sprite = Sprite.Create(  www.texture , new Rect( 0, 0 , www.texture.width , www.texture.height ) , new Vector2(0,0) , 48f );
 
         // Tab 1 is shown only after the screenshot sprite is set.
         screenLoadTab.TabSelect(1);

@@ -169,8 +169,7 @@ public class FieldItemGenerator : MonoBehaviour {
         {
             userData.SetFlag(tipString, 1);
             var simpleTipObj = GameObjectProvider.Instance.GetObject("simpleTip");
-            var sta = simpleTipObj.GetComponent<DCTab>();
-            sta.TabSelect(pageNum);
+            simpleTipObj.GetComponent<DCTab>().TabSelect(pageNum);
             GameObjectProvider.Instance.StartupObject(simpleTipObj);
         }
     }
