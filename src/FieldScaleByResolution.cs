@@ -18,7 +18,7 @@ public class FieldScaleByResolution : MonoBehaviour {
 
     void Awake ()
     {
-        ratio = (float)canvasX / (float)canvasY;
+        ratio = (float)canvasX / canvasY;
 
         inverseRatio = 1f / ratio;
         myTrans = transform;
@@ -27,23 +27,23 @@ public class FieldScaleByResolution : MonoBehaviour {
 
     void Update()
     {
-        canvasRatio = (float)Screen.width / (float)Screen.height;
+        canvasRatio = (float)Screen.width / Screen.height;
         if (oldRatio == canvasRatio) return;
 
         // Filled in again because Awake may not have run in edit mode.
-        if (ratio == 0) ratio = (float)canvasX / (float)canvasY;
+        if (ratio == 0) ratio = (float)canvasX / canvasY;
         if (myTrans == null) myTrans = transform;
 
         inverseCanvasRatio = 1f / canvasRatio;
 
         // Wider screens stretch X only: at 0.75 aspect with defaults, X = 180 and Z = 240.
         if (canvasRatio > ratio)
-            myTrans.localScale = new Vector3((float)canvasX * canvasRatio * defaultScale / ratio, 1f, (float)canvasY * defaultScale);
+            myTrans.localScale = new Vector3(canvasX * canvasRatio * defaultScale / ratio, 1f, canvasY * defaultScale);
 
         else if (canvasRatio < ratio)
         {
             // Narrower screens keep the screen aspect, with Z = X / canvasRatio.
-            x = ((float)canvasX * canvasRatio * defaultScale + (inverseCanvasRatio - inverseRatio) * 0.5f) / ratio;
+            x = (canvasX * canvasRatio * defaultScale + (inverseCanvasRatio - inverseRatio) * 0.5f) / ratio;
             myTrans.localScale = new Vector3(x, 1f, x * inverseCanvasRatio);
         }
         else myTrans.localScale = new Vector3(canvasX * defaultScale, 1, canvasY * defaultScale);
