@@ -262,28 +262,28 @@ public class DataClass : MonoBehaviour
 
 
             // Difficulty 0 to 3 maps to easy, normal, hard and insane. Other values award nothing.
-            if (gameData.currentRoundNum >= 9 && gameData.currentDifficulty == 0)
+            if (gameData.currentRoundNum >= 9 && gameData.currentDifficulty == DCDifficulty.Easy)
             {
                 if (!DCAchievementManager.Instance.GetAchieveEntityByName("round_10__easy").isComplete)
                 {
                     DCAchievementManager.Instance.GetAchieveEntityByName("round_10__easy").Increase(1);
                 }
             }
-            else if (gameData.currentRoundNum >= 9 && gameData.currentDifficulty == 1)
+            else if (gameData.currentRoundNum >= 9 && gameData.currentDifficulty == DCDifficulty.Normal)
             {
                 if (!DCAchievementManager.Instance.GetAchieveEntityByName("round_10__normal").isComplete)
                 {
                     DCAchievementManager.Instance.GetAchieveEntityByName("round_10__normal").Increase(1);
                 }
             }
-            else if (gameData.currentRoundNum >= 9 && gameData.currentDifficulty == 2)
+            else if (gameData.currentRoundNum >= 9 && gameData.currentDifficulty == DCDifficulty.Hard)
             {
                 if (!DCAchievementManager.Instance.GetAchieveEntityByName("round_10__hard").isComplete)
                 {
                     DCAchievementManager.Instance.GetAchieveEntityByName("round_10__hard").Increase(1);
                 }
             }
-            else if (gameData.currentRoundNum >= 9 && gameData.currentDifficulty == 3)
+            else if (gameData.currentRoundNum >= 9 && gameData.currentDifficulty == DCDifficulty.Hell)
             {
                 if (!DCAchievementManager.Instance.GetAchieveEntityByName("round_10__insane").isComplete)
                 {
