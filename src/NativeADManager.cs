@@ -26,23 +26,23 @@ public class NativeADManager : MonoBehaviour {
         // Sprites are cleared first so images from an earlier ad don't stay visible while the new
         // ones load.
         iconImg.sprite = null;
-        StartCoroutine(GetTexture( (string)icon, delegate(Texture2D texture)
+        StartCoroutine(GetTexture( icon, delegate(Texture2D texture)
         {
             // Textures 8 pixels high or smaller are ignored, so a failed download doesn't show as
             // a tiny placeholder.
             if (texture != null && texture.height > 8)
             {
-                Rect imageRect = new Rect(0f, 0f, (float)texture.width, (float)texture.height);
+                Rect imageRect = new Rect(0f, 0f, texture.width, texture.height);
                 iconImg.sprite = Sprite.Create(texture, imageRect, new Vector2(0f, 0f));
             }
         }));
 
         mainImg.sprite = null;
-        StartCoroutine(GetTexture((string)image, delegate(Texture2D texture)
+        StartCoroutine(GetTexture(image, delegate(Texture2D texture)
         {
             if (texture != null && texture.height > 8)
             {
-                Rect imageRect = new Rect(0f, 0f, (float)texture.width, (float)texture.height);
+                Rect imageRect = new Rect(0f, 0f, texture.width, texture.height);
                 mainImg.sprite = Sprite.Create(texture, imageRect, new Vector2(0f, 0f));
             }
         }));

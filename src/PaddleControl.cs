@@ -285,12 +285,12 @@ public class PaddleControl : MonoBehaviour {
 		effectSpeed = 1f;
 		switch(gd.currentGameMode){
 		case DCGameMode.Single:
-			aiSpeed = ad.singleLevelCurve.GetSpeed((int)gd.currentDifficulty);
-			coolTime = ad.singleLevelCurve.GetCoolTime((int)gd.currentDifficulty);
+			aiSpeed = ad.singleLevelCurve.GetSpeed(gd.currentDifficulty);
+			coolTime = ad.singleLevelCurve.GetCoolTime(gd.currentDifficulty);
 			break;
 		case DCGameMode.Champion:
-			aiSpeed = ad.championLevelCurve[gd.currentSeasonData.seasonNum].GetSpeed((int)gd.currentRoundNum);
-			coolTime = ad.championLevelCurve[gd.currentSeasonData.seasonNum].GetCoolTime((int)gd.currentRoundNum);
+			aiSpeed = ad.championLevelCurve[gd.currentSeasonData.seasonNum].GetSpeed(gd.currentRoundNum);
+			coolTime = ad.championLevelCurve[gd.currentSeasonData.seasonNum].GetCoolTime(gd.currentRoundNum);
 			break;
 		default:
 			break;
@@ -307,7 +307,7 @@ public class PaddleControl : MonoBehaviour {
 		GameData gd = DataClass.Instance.gameData;
 		switch(gd.currentGameMode){
 		case DCGameMode.Single:
-			result -= 3 * (4 - (int)gd.currentDifficulty);
+			result -= 3 * (4 - gd.currentDifficulty);
 			break;
 		case DCGameMode.Champion:
 			result -= 2 * (5 - gd.currentSeasonData.seasonNum);

@@ -150,7 +150,7 @@ public class PuckControl : MonoBehaviour {
 		switch(gd.currentGameMode){
 		case DCGameMode.Single:
 			// E.g. difficulty 2 gives 30. The result is clamped to 10..40.
-			result = 10 + 10 * (int)gd.currentDifficulty;
+			result = 10 + 10 * gd.currentDifficulty;
 			break;
 		case DCGameMode.Champion:
 			result = 10 + 10 * gd.currentSeasonData.seasonNum; 

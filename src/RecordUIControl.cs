@@ -130,7 +130,7 @@ public class RecordUIControl : DCAnimateClose
             {
                 GooglePlayerTemplate tmp = GooglePlayManager.instance.GetPlayerById(score.playerId);
                 // The row is highlighted only when it is the current player's own score.
-                rankEntity[i].Init(i + rankOffset, tmp == null ? "-" : tmp.name, (long)score.score, playerScore != null && playerScore.playerId == score.playerId);
+                rankEntity[i].Init(i + rankOffset, tmp == null ? "-" : tmp.name, score.score, playerScore != null && playerScore.playerId == score.playerId);
             }
         }
     }
