@@ -27,12 +27,9 @@ public class ItemOriginalData
     /// </summary>
     public static void MakeList()
     {
-        var itemDataPaddleList = dict.OrderBy(pair => pair.Key).Where(pair => pair.Value.itemType == ItemType.Paddle).Select(pair => pair.Value);
-        paddleList = itemDataPaddleList.ToList();
-        var itemDataPuckList = dict.OrderBy(pair => pair.Key).Where(pair => pair.Value.itemType == ItemType.Puck).Select(pair => pair.Value);
-        puckList = itemDataPuckList.ToList();
-        var itemDataFieldList = dict.OrderBy(pair => pair.Key).Where(pair => pair.Value.itemType == ItemType.Field).Select(pair => pair.Value);
-        fieldList = itemDataFieldList.ToList();
+        paddleList = dict.OrderBy(pair => pair.Key).Where(pair => pair.Value.itemType == ItemType.Paddle).Select(pair => pair.Value).ToList();
+        puckList = dict.OrderBy(pair => pair.Key).Where(pair => pair.Value.itemType == ItemType.Puck).Select(pair => pair.Value).ToList();
+        fieldList = dict.OrderBy(pair => pair.Key).Where(pair => pair.Value.itemType == ItemType.Field).Select(pair => pair.Value).ToList();
     }
 
     /// <summary>

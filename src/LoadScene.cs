@@ -118,9 +118,7 @@ public class LoadScene : MonoBehaviour {
 		interect.TabSelect (1);
 
 		// True only when every permission is already granted; otherwise a request dialog is open.
-		bool checkResult = RequestPermissions();
-
-		if (checkResult) {
+		if (RequestPermissions()) {
 			StartCoroutine(SignToSocialInLoading());
 		}
 	}
@@ -167,9 +165,7 @@ public class LoadScene : MonoBehaviour {
 		if (result)
 		{
 			// Re-runs the scan so the next missing permission gets its own dialog.
-			bool checkResult = RequestPermissions();
-			
-			if (checkResult) {
+			if (RequestPermissions()) {
 				StartCoroutine(SignToSocialInLoading());
 			}
 		}

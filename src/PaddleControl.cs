@@ -315,8 +315,7 @@ public class PaddleControl : MonoBehaviour {
 		default:
 			break;
 		}
-		result = Mathf.Clamp(result, 0, maxPos.y);
-		return result;
+		return Mathf.Clamp(result, 0, maxPos.y);
 	}
 
 	void InitEffect(){

@@ -161,7 +161,6 @@ public class PuckControl : MonoBehaviour {
 		default:
 			break;
 		}
-		result = Mathf.Clamp(result, 10, 40);
-		return result;
+		return Mathf.Clamp(result, 10, 40);
 	}
 }

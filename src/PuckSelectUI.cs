@@ -37,10 +37,8 @@ public class PuckSelectUI : DCAnimateClose {
 	}
 
 	void UpdateSelectEffect() {
-		string puckID = null;
 		EquipData ed = DataClass.Instance.userData.equipData;
-		puckID = ed.PuckID;
-		int index = ItemOriginalData.GetItemIndex(puckID, ItemType.Puck);
+		int index = ItemOriginalData.GetItemIndex(ed.PuckID, ItemType.Puck);
 		// GetItemIndex's result indexes puckSlot directly and must be within its length.
 		puckSelectEffect.transform.localPosition = puckSlot[index].transform.localPosition + Vector3.forward * 2f;
 	}

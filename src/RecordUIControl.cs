@@ -8,9 +8,6 @@ public class RecordUIControl : DCAnimateClose
 
 	public void OnEnable()
 	{
-		var ud = DataClass.Instance.userData;
-		var gd = DataClass.Instance.gameData;
-       
 		if (DataClass.Instance.gameData.currentGameMode == DCGameMode.Single)
 		{
 			nameTab.TabSelect(0); // single, any difficult shows All Time Rank

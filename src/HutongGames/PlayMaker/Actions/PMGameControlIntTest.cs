@@ -93,11 +93,9 @@ namespace HutongGames.PlayMaker.Actions
 			}
 			for (int i = 0; i < compareTo.Length; i++)
 			{
-				var _compareInt = compareTo[i];
-
 				// ErrorCheck requires an int return type, which this unboxing relies on. Every
 				// matching entry sends its event, not only the first.
-				if (_compareInt.Value == (int)value)
+				if (compareTo[i].Value == (int)value)
 				{
 					Fsm.Event(sendEvent[i]);
 				}
