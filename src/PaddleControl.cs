@@ -129,11 +129,11 @@ public class PaddleControl : MonoBehaviour {
 		}else{
 			Vector3 defensePos = targetPos;
 			defensePos.z = SetDefense();
-            Vector3 normalized = (defensePos - rd.position).normalized;
+            Vector3 direction = (defensePos - rd.position).normalized;
             // Stopping within 1 unit keeps the paddle from jittering on the defence line.
             if (Vector3.Distance(defensePos, rd.position) > 1f)
             {
-			    rd.velocity = normalized * aiSpeed * effectSpeed;
+			    rd.velocity = direction * aiSpeed * effectSpeed;
             }else{
 			    rd.velocity = Vector3.zero;
             }
@@ -143,8 +143,8 @@ public class PaddleControl : MonoBehaviour {
 	void PushSkill(Vector3 pos){
 		// Aims half a puck scale past the puck centre. The speed is never below 25 * 2 = 50, times
 		// effectSpeed.
-		Vector3 normalized = ((pos + new Vector3(0, 0, GameControl.Instance.puckScale / 2f)) - rd.position).normalized;
-		rd.velocity = normalized * ((aiSpeed > 25f ? aiSpeed : 25f) * 2f) * this.effectSpeed;
+		Vector3 direction = ((pos + new Vector3(0, 0, GameControl.Instance.puckScale / 2f)) - rd.position).normalized;
+		rd.velocity = direction * ((aiSpeed > 25f ? aiSpeed : 25f) * 2f) * this.effectSpeed;
 	}
 
 	/// <summary>
@@ -263,11 +263,11 @@ public class PaddleControl : MonoBehaviour {
 		touchPos = rd.transform.position;
 
         // PaddleIdentifier bodies with the same playerNum are moved to the paddle's start spot.
-        PaddleIdentifier[] paddleFI = FindObjectsOfType<PaddleIdentifier>();
+        PaddleIdentifier[] paddleIdentifiers = FindObjectsOfType<PaddleIdentifier>();
 		int playerNum = player == DCPlayerType.player1 ? 0 : 1;
-		for (int i = 0; i < paddleFI.Length; i++) {
-			if(playerNum == paddleFI[i].playerNum){
-				paddleFI[i].rigidbody.position = rd.transform.position;
+		for (int i = 0; i < paddleIdentifiers.Length; i++) {
+			if(playerNum == paddleIdentifiers[i].playerNum){
+				paddleIdentifiers[i].rigidbody.position = rd.transform.position;
 			}
 		}
 

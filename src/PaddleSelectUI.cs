@@ -31,10 +31,10 @@ public class PaddleSelectUI : DCAnimateClose {
 	}
 
 	void UpdatePaddleSlot() {
-		List<ItemOriginalData> pl = ItemOriginalData.paddleList;
+		List<ItemOriginalData> paddleList = ItemOriginalData.paddleList;
 		for( int i=0; i<paddleSlot.Length ; i++ ) {
-			if(i<pl.Count) {
-				paddleSlot[i].Init(pl[i].id);
+			if(i<paddleList.Count) {
+				paddleSlot[i].Init(paddleList[i].id);
 			} else {
 				paddleSlot[i].Init(string.Empty);
 			}
@@ -60,8 +60,8 @@ public class PaddleSelectUI : DCAnimateClose {
 		// A locked paddle opens a dialog with its unlock condition and keeps the current
 		// equipment.
 		if( !ItemOriginalData.dict[slot.id].unlockCondition.IsUnlockAvailable() ) {
-			Dialogue temp = PrefabProvider.Instance.InstancePrefab("dlg", null, "UIAnchor").GetComponent<Dialogue>();
-			temp.Init( Localization.Get("lockedItem"), null, ItemOriginalData.dict[slot.id].unlockCondition.GetUnlockCondString() , null, Localization.Get("ok"), null );
+			Dialogue dialogue = PrefabProvider.Instance.InstancePrefab("dlg", null, "UIAnchor").GetComponent<Dialogue>();
+			dialogue.Init( Localization.Get("lockedItem"), null, ItemOriginalData.dict[slot.id].unlockCondition.GetUnlockCondString() , null, Localization.Get("ok"), null );
 			return;
 		}
 		if(playerNum == 0) {

@@ -10,7 +10,7 @@ public class PuckSelectUI : DCAnimateClose {
 	void OnEnable() {
 		if(!StartFlag.isStart) return;
 
-		UpdatePaddleSlot();
+		UpdatePuckSlot();
 		// The highlight is placed at the end of the frame, after the slots enabled above.
 		StartCoroutine(WaitAndAct());
 	}
@@ -25,11 +25,11 @@ public class PuckSelectUI : DCAnimateClose {
 		UpdateSelectEffect();
 	}
 
-	void UpdatePaddleSlot() {
-		List<ItemOriginalData> pl = ItemOriginalData.puckList;
+	void UpdatePuckSlot() {
+		List<ItemOriginalData> puckList = ItemOriginalData.puckList;
 		for( int i=0; i<puckSlot.Length ; i++ ) {
-			if(i<pl.Count) {
-				puckSlot[i].Init(pl[i].id);
+			if(i<puckList.Count) {
+				puckSlot[i].Init(puckList[i].id);
 			} else {
 				puckSlot[i].Init(string.Empty);
 			}
