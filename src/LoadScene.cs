@@ -32,8 +32,8 @@ public class LoadScene : MonoBehaviour {
 
 		private Action<bool> requestAction;
 
-		public Permission(PermissionPlugin.AndroidPermission[] pm, string title, string msg){
-			this.permissions = pm;
+		public Permission(PermissionPlugin.AndroidPermission[] permissions, string title, string msg){
+			this.permissions = permissions;
 			this.title = title;
 			this.msg = msg;
 			isCheck = false;
@@ -84,8 +84,8 @@ public class LoadScene : MonoBehaviour {
 		string permissionMsg = Localization.Get("storageCon");
 
 		permissionList = new List<Permission>();
-		PermissionPlugin.AndroidPermission[] pm = { PermissionPlugin.AndroidPermission.WRITE_EXTERNAL_STORAGE, PermissionPlugin.AndroidPermission.READ_EXTERNAL_STORAGE };
-		permissionList.Add(new Permission(pm, permissionTitle, permissionMsg) );
+		PermissionPlugin.AndroidPermission[] permissions = { PermissionPlugin.AndroidPermission.WRITE_EXTERNAL_STORAGE, PermissionPlugin.AndroidPermission.READ_EXTERNAL_STORAGE };
+		permissionList.Add(new Permission(permissions, permissionTitle, permissionMsg) );
 		StartCoroutine("CheckPermissions");
 	}
 	void OnEnable(){
@@ -186,7 +186,7 @@ public class LoadScene : MonoBehaviour {
 			if (!permissionList[i].isPermission)
 			{
 				dlg.gameObject.SetActive(true);
-				dlg.Init(Localization.Get("permission"), null, Localization.Get("permissionCon"), Localization.Get("ok"), string.Empty, (int num) =>
+				dlg.Init(Localization.Get("permission"), null, Localization.Get("permissionCon"), Localization.Get("ok"), string.Empty, (int selectOption) =>
 				{
 					dlg.gameObject.SetActive(false);
 				}, string.Empty, string.Empty);
@@ -226,9 +226,9 @@ public class LoadScene : MonoBehaviour {
 			if (!permissionList[i].isPermission)
 			{
 				dlg.gameObject.SetActive(true);
-				dlg.Init(permissionList[i].title, null, permissionList[i].msg, Localization.Get("request"), Localization.Get("close"), (int num) =>
+				dlg.Init(permissionList[i].title, null, permissionList[i].msg, Localization.Get("request"), Localization.Get("close"), (int selectOption) =>
 				{
-					if (num == 0)
+					if (selectOption == 0)
 					{
 						// The closure reads i when the button is pressed; the return below keeps i
 						// at this index.

@@ -125,9 +125,9 @@ public class RecordUIControl : DCAnimateClose
             }
             else
             {
-                GooglePlayerTemplate tmp = GooglePlayManager.instance.GetPlayerById(score.playerId);
+                GooglePlayerTemplate player = GooglePlayManager.instance.GetPlayerById(score.playerId);
                 // The row is highlighted only when it is the current player's own score.
-                rankEntity[i].Init(i + rankOffset, tmp == null ? "-" : tmp.name, score.score, playerScore != null && playerScore.playerId == score.playerId);
+                rankEntity[i].Init(i + rankOffset, player == null ? "-" : player.name, score.score, playerScore != null && playerScore.playerId == score.playerId);
             }
         }
     }
