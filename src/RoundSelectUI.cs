@@ -68,7 +68,7 @@ public class RoundSelectUI : MonoBehaviour
 		else
 		{
 			// last played
-			currentPage = (int) DataClass.Instance.gameData.currentRoundNum / roundSlot.Length;
+			currentPage = DataClass.Instance.gameData.currentRoundNum / roundSlot.Length;
 		}
 	}
 	
@@ -80,7 +80,7 @@ public class RoundSelectUI : MonoBehaviour
 
 		sd = DataClass.Instance.gameData.currentSeasonData;
 		// For example, 45 rounds at 20 per page gives ceil(2.25) = 3 pages. An empty list gives 0.
-		fullPage = Mathf.CeilToInt((float) sd.roundData.Count / (float) slotPerPage);
+		fullPage = Mathf.CeilToInt((float) sd.roundData.Count / slotPerPage);
 
 		GetLastPage();
 
@@ -169,8 +169,8 @@ public class RoundSelectUI : MonoBehaviour
 		}
 		if(slot.roundData.isUnlock) {
 			gd.currentRoundData = slot.roundData;
-			gd.currentRoundNum = (ObscuredInt) slot.roundNum;
-			gd.currentGameTime = (ObscuredInt) 60;
+			gd.currentRoundNum = slot.roundNum;
+			gd.currentGameTime = 60;
 			GameControl.Instance.fsm.SendEvent("SELECT");
 		}
 	}
