@@ -32,10 +32,10 @@ public class ResultChampion : MonoBehaviour
 
 		nextButton.SetActive(DataClass.Instance.IsNextRoundAvailable());
 		scoreBonusObj.SetActive(DataClass.Instance.gameData.scoreBonusFlag == true);
-        GameObject obj = GameObjectProvider.Instance.GetObject("rankDisplay");
-        if (obj != null)
+        GameObject rankDisplay = GameObjectProvider.Instance.GetObject("rankDisplay");
+        if (rankDisplay != null)
         {
-            obj.GetComponent<RecordUIControl>().UploadScore();
+            rankDisplay.GetComponent<RecordUIControl>().UploadScore();
         }
 	}
 

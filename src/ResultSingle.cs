@@ -52,10 +52,10 @@ public class ResultSingle : MonoBehaviour
 			winLoseBtnTab.TabSelect(DataClass.Instance.gameData.P1Score - DataClass.Instance.gameData.P2Score > 0 ? 0 : 2);
 		}
 
-        GameObject obj = GameObjectProvider.Instance.GetObject("rankDisplay");
-        if (obj != null)
+        GameObject rankDisplay = GameObjectProvider.Instance.GetObject("rankDisplay");
+        if (rankDisplay != null)
         {
-            obj.GetComponent<RecordUIControl>().UploadScore();
+            rankDisplay.GetComponent<RecordUIControl>().UploadScore();
         }
 	}
 

@@ -83,9 +83,9 @@ public class ToasterMessage : MonoBehaviour {
 	}
 	
 	public void SetSimpleMessage(string msg, string soundName = "") {
-		MsgSimpleText temp = ((GameObject) Instantiate(simpleMsgObj, storeAnchor.position, Quaternion.identity)).GetComponent<MsgSimpleText>();
-		temp.Init(msg, soundName);
-		SetObject(temp.transform);
+		MsgSimpleText simpleMsg = ((GameObject) Instantiate(simpleMsgObj, storeAnchor.position, Quaternion.identity)).GetComponent<MsgSimpleText>();
+		simpleMsg.Init(msg, soundName);
+		SetObject(simpleMsg.transform);
 	}
 
 	public void SetObject(Transform messageObj) {
@@ -116,13 +116,13 @@ public class ToasterMessage : MonoBehaviour {
 			// Removes the previous message before showing the next.
 			for(int i=displayAnchor.childCount-1;i>=0;i--) Destroy(displayAnchor.GetChild(i).gameObject);
 
-			Transform temp = storeAnchor.GetChild(0);
-			temp.SetParent(displayAnchor);
-			temp.localPosition = Vector3.zero;
-			temp.localScale = Vector3.one;
+			Transform message = storeAnchor.GetChild(0);
+			message.SetParent(displayAnchor);
+			message.localPosition = Vector3.zero;
+			message.localScale = Vector3.one;
 			isPoped = true;
 			anim.Play("pop",-1, 0f);
-			temp.SendMessage("PopSound", SendMessageOptions.DontRequireReceiver);
+			message.SendMessage("PopSound", SendMessageOptions.DontRequireReceiver);
 			// Each message stays up for 1 second.
 			yield return StartCoroutine( CoroutineUtil.WaitForRealSeconds(1f));
 		}
