@@ -16,7 +16,7 @@ public class ScoreBonusDlg : MonoBehaviour
   private const string UNITY_AD_EDITOR = "rewardedVideoZone";
   private const string UNITY_AD = "reward";
 
-  private bool isReady = false;
+  private bool isAdShowing = false;
 
   void OnEnable()
   {
@@ -38,14 +38,14 @@ public class ScoreBonusDlg : MonoBehaviour
     adButton.interactable = UnityAdsHelper.isReady(UnityAD_ID());
     // 10 fills the format placeholder of the localized text.
     desc.text = string.Format(Localization.Get("scoreBonusDesc"), 10);
-    isReady = false;
+    isAdShowing = false;
   }
 
   public void ButtonAct_AD()
   {
-    // While isReady is true, BackEvent does nothing. Both handlers unsubscribe themselves on
+    // While isAdShowing is true, BackEvent does nothing. Both handlers unsubscribe themselves on
     // finish or failure.
-    isReady = true;
+    isAdShowing = true;
     UnityAdsHelper.OnADFailed.OnAction += ADFailed;
     UnityAdsHelper.OnADFinished.OnAction += ADFinished;
     UnityAdsHelper.ShowAd(UnityAD_ID(), true);
@@ -61,7 +61,7 @@ public class ScoreBonusDlg : MonoBehaviour
 
   void ADFinished()
   {
-    isReady = false;
+    isAdShowing = false;
     UnityAdsHelper.OnADFailed.OnAction -= ADFailed;
     UnityAdsHelper.OnADFinished.OnAction -= ADFinished;
 
@@ -79,7 +79,7 @@ public class ScoreBonusDlg : MonoBehaviour
 
   void ADFailed()
   {
-    isReady = false;
+    isAdShowing = false;
     UnityAdsHelper.OnADFailed.OnAction -= ADFailed;
     UnityAdsHelper.OnADFinished.OnAction -= ADFinished;
   }
@@ -89,7 +89,7 @@ public class ScoreBonusDlg : MonoBehaviour
   /// </summary>
   public void BackEvent()
   {
-    if(isReady)
+    if(isAdShowing)
       return;
 
     if (Application.loadedLevelName != "title-scene")

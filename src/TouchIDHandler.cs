@@ -15,13 +15,13 @@ public class TouchIDHandler : MonoBehaviour
 
   bool touchStart;
 
-  Camera camUI = null;
+  Camera mainCamera = null;
   
   void Awake()
   {
     Instance = this;
 
-    camUI = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
+    mainCamera = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
   }
 
   void OnEnable()
@@ -42,21 +42,21 @@ public class TouchIDHandler : MonoBehaviour
         // 0 would return the camera's own position.
         inputPos.z = 100f;
 
-        OnTouchBegin.doAction(0, camUI.ScreenToWorldPoint(inputPos) );
+        OnTouchBegin.doAction(0, mainCamera.ScreenToWorldPoint(inputPos) );
       }
       else if (Input.GetMouseButton(0) && touchStart)
       {
         Vector3 inputPos = Input.mousePosition;
         inputPos.z = 100f;
 
-        OnTouchMove.doAction(0, camUI.ScreenToWorldPoint(inputPos) );
+        OnTouchMove.doAction(0, mainCamera.ScreenToWorldPoint(inputPos) );
       }
       else if (Input.GetMouseButtonUp(0) && touchStart)
       {
         Vector3 inputPos = Input.mousePosition;
         inputPos.z = 100f;
         touchStart = false;
-        OnTouchEnd.doAction(0, camUI.ScreenToWorldPoint(inputPos) );
+        OnTouchEnd.doAction(0, mainCamera.ScreenToWorldPoint(inputPos) );
       }
       return;
     }
@@ -72,20 +72,20 @@ public class TouchIDHandler : MonoBehaviour
           Vector3 inputPos = Input.touches[i].position;
           inputPos.z = 100f;
 
-          OnTouchBegin.doAction(Input.touches[i].fingerId, camUI.ScreenToWorldPoint( inputPos ) );
+          OnTouchBegin.doAction(Input.touches[i].fingerId, mainCamera.ScreenToWorldPoint( inputPos ) );
         }
       }
       else if (Input.touches[i].phase == TouchPhase.Moved)
       {
         Vector3 inputPos = Input.touches[i].position;
         inputPos.z = 100f;
-        OnTouchMove.doAction(Input.touches[i].fingerId, camUI.ScreenToWorldPoint( inputPos ) );
+        OnTouchMove.doAction(Input.touches[i].fingerId, mainCamera.ScreenToWorldPoint( inputPos ) );
       }
       else if (Input.touches[i].phase == TouchPhase.Ended || Input.touches[i].phase == TouchPhase.Canceled)
       {
         Vector3 inputPos = Input.touches[i].position;
         inputPos.z = 100f;
-        OnTouchEnd.doAction(Input.touches[i].fingerId, camUI.ScreenToWorldPoint( inputPos ) );
+        OnTouchEnd.doAction(Input.touches[i].fingerId, mainCamera.ScreenToWorldPoint( inputPos ) );
       }
     }
   }
