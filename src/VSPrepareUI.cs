@@ -8,8 +8,7 @@ public class VSPrepareUI : MonoBehaviour {
 	/// </summary>
 	public void ButtonAct_Time (int time)
 	{
-		GameData gameData = DataClass.Instance.gameData;
-		gameData.currentGameTime = time;
+		DataClass.Instance.gameData.currentGameTime = time;
 		GameControl.Instance.fsm.SendEvent ("SELECT");
 	}
 }

@@ -22,7 +22,6 @@ public class WinBadgeScore : MonoBehaviour
 	void UpdateUI()
 	{
 		GameData gd = DataClass.Instance.gameData;
-		UserData ud = DataClass.Instance.userData;
 		if (seasonMultifilerObj != null)
 		{
 			seasonMultifilerObj.SetActive(false);
