@@ -53,8 +53,7 @@ public class AdTestButton : MonoBehaviour {
 
 
         if (GUI.Button(rect, "show UnityAd")) {
-			GameObject adObject = PrefabProvider.Instance.InstancePrefab("adPage", null, "UIAnchor");
-            adObject.GetComponent<NativeADManager>();
+			PrefabProvider.Instance.InstancePrefab("adPage", null, "UIAnchor");
         }
         rect.y = rect.y + rect.height + 10;
         GUI.Label(rect, "isShowBannerType : " + AdManager.Instance.isShowBanner);

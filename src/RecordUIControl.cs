@@ -127,7 +127,7 @@ public class RecordUIControl : DCAnimateClose
             {
                 GooglePlayerTemplate player = GooglePlayManager.instance.GetPlayerById(score.playerId);
                 // The row is highlighted only when it is the current player's own score.
-                rankEntity[i].Init(i + rankOffset, player == null ? "-" : player.name, score.score, playerScore != null && playerScore.playerId == score.playerId);
+                rankEntity[i].Init(i + rankOffset, player == null ? "-" : player.name, (long)score.score, playerScore != null && playerScore.playerId == score.playerId);
             }
         }
     }
